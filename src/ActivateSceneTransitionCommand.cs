@@ -1,0 +1,18 @@
+using uFrame.Attributes;
+using uFrame.Kernel;
+using uFrame.Kernel.Serialization;
+using uFrame.MVVM;
+using uFrame.MVVM.Services;
+using UnityEngine;
+using Invert.Core;
+using Invert.Core.GraphDesigner;
+
+namespace Draterex
+{
+    /// <summary>
+    /// Argument-free message; any scene choice must come from the receiving state.
+    /// </summary>
+    public class ActivateSceneTransitionCommand : ViewModelCommand
+    {
+    }
+}

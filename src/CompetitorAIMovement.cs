@@ -1,0 +1,15 @@
+namespace Draterex
+{
+    using ES2;
+    using UnityEngine;
+    using uFrame.IOC;
+    using uFrame.Kernel;
+    using uFrame.MVVM;
+
+    /// <summary>
+    /// Adds nothing; every competitor command is inherited from CompetitorAIMovementBase.
+    /// </summary>
+    public class CompetitorAIMovement : CompetitorAIMovementBase
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace Draterex {
+/// <summary>
+/// Command without payload, sent to reload values.
+/// </summary>
+public class ReloadValuesCommand : uFrame.MVVM.ViewModelCommand {
+	
+	}
+}

@@ -1,0 +1,9 @@
+using Draterex;
+using UnityEngine;
+
+namespace Draterex
+{
+    public class ResultScreenView : ResultScreenViewBase
+    {
+    }
+}

@@ -1,0 +1,51 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Example
+{
+    // The typed commands: each does what the player, an animation event or the physics would.
+    public static class Commands
+    {
+        public static void Run(string[] w)
+        {
+            switch (w[0])
+            {
+                case "frames": Host.Frames(int.Parse(w[1])); break;
+                case "send":
+                    if (!Host.Send(Find(w[1]), w[2], w.Length > 3 ? string.Join(" ", w.Skip(3)) : null))
+                        Host.Out.WriteLine("no method " + w[2] + " on " + w[1]);
+                    break;
+                case "show": Show(Find(w[1])); break;
+                case "quit": Application.Quit(); break;
+                default: Host.Out.WriteLine("unknown command " + w[0]); break;
+            }
+        }
+
+        static GameObject Find(string path)
+        {
+            var go = Host.Find(path);
+            if (go == null) throw new ArgumentException("no object " + path);
+            return go;
+        }
+
+        static string F(float v) { return v.ToString("0.##", CultureInfo.InvariantCulture); }
+
+        public static void Show(GameObject go)
+        {
+            Host.Out.WriteLine(Host.PathOf(go.transform) + (go.activeInHierarchy ? " active" : " inactive") + " at " + go.transform.position);
+            foreach (var c in go.GetComponents<Component>())
+            {
+                if (c is Text t) Host.Out.WriteLine("  text: " + t.text);
+                else if (c is Toggle tg) Host.Out.WriteLine("  toggle: " + (tg.isOn ? "on" : "off"));
+                else if (c is Slider s) Host.Out.WriteLine("  slider: " + F(s.value));
+            }
+            foreach (Transform child in go.transform)
+                foreach (var t in child.GetComponentsInChildren<Text>(true))
+                    Host.Out.WriteLine("  " + Host.PathOf(t.transform).Substring(Host.PathOf(go.transform).Length + 1) + ": " + t.text);
+        }
+    }
+}

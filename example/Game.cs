@@ -1,0 +1,40 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+namespace Example
+{
+    // What Unity does for the game: loads the kernel scene, then the first scene, runs the player
+    // loop and turns typed commands into frames, input and events.
+    public class Game
+    {
+        public const string KernelScene = "PRallyKernelScene";
+        public static string FirstScene = Scenes.Race;
+
+        public Game(string dataDir, TextWriter output)
+        {
+            Host.Reset();
+            Host.Out = output;
+            Directory.CreateDirectory(dataDir);
+            Application.persistentDataPath = Path.GetFullPath(dataDir);
+            Scenes.Register();
+            SceneManager.LoadNow(KernelScene, LoadSceneMode.Single);
+            SceneManager.LoadNow(FirstScene, LoadSceneMode.Additive);
+            SceneManager.SetActiveScene(SceneManager.GetSceneByName(FirstScene));
+            Host.Frame();
+        }
+
+        public bool Quit { get { return Host.QuitRequested; } }
+
+        public void Run(string line)
+        {
+            var words = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0) return;
+            Host.Out.WriteLine("> " + line.Trim());
+            try { Commands.Run(words); }
+            catch (Exception e) { Host.Out.WriteLine("error: " + (e.InnerException ?? e).Message); }
+        }
+    }
+}

@@ -1,0 +1,54 @@
+using System;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+namespace Example
+{
+    // The scenes Unity would load, built in code with the inspector values the scripts read.
+    public static partial class Scenes
+    {
+        public const string Race = "RaceScene";
+
+        public static void Register()
+        {
+            SceneManager.Register(Game.KernelScene, Kernel);
+            SceneManager.Register(Race, RaceScene);
+        }
+
+        public static GameObject Make(string name, Transform parent = null, params Type[] components)
+        {
+            var go = new GameObject(name);
+            if (parent != null) go.transform.SetParent(parent, false);
+            foreach (var c in components) go.AddComponent(c);
+            return go;
+        }
+
+        static void Kernel()
+        {
+            Make("Kernel");
+        }
+
+        static void RaceScene()
+        {
+            CameraRig(Make("Race"));
+        }
+
+        // The race camera: follows its target from above, fits the screen orientation, shakes on
+        // demand; the FPS text sits on the HUD canvas.
+        static void CameraRig(GameObject race)
+        {
+            var target = Make("CameraTarget", race.transform);
+            var rig = Make("CameraRig", race.transform);
+            var follow = rig.AddComponent<CameraFollow>();
+            follow.target = target.transform;
+            follow.height = 45;
+            follow.distance = 30;
+            var shake = Make("Shake", rig.transform, typeof(CameraShake));
+            var cam = Make("Camera", shake.transform, typeof(CameraOrientation));
+            cam.GetComponent<CameraOrientation>().cameraZoom = 30f;
+            var canvas = Make("HUDCanvas", race.transform, typeof(Canvas));
+            Make("FPS", canvas.transform, typeof(FPSShow));
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using Xunit;
+
+namespace Draterex.Tests
+{
+    public class CameraHelperTests
+    {
+        [Fact]
+        public void FpsTextAndShakeRunOnTheRaceCameraRig()
+        {
+            using (var play = new Play())
+            {
+                Assert.Contains("text: FPS: 64", play.Run("frames 20", "show Race/HUDCanvas/FPS"));
+                Assert.Contains("Race/CameraRig active at (0.0, 45.0, -30.0)", play.Run("show Race/CameraRig"));
+                var shaken = play.Run("send Race/CameraRig/Shake ShakeCamera", "frames 2", "show Race/CameraRig/Shake");
+                Assert.DoesNotContain("at (0.0, 45.0, -30.0)", shaken);
+                Assert.Contains("at (0.0, 45.0, -30.0)", play.Run("frames 200", "show Race/CameraRig/Shake"));
+            }
+        }
+    }
+}

@@ -1,9 +1,11 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
+using uFrame.MVVM;
 
 namespace Example
 {
@@ -34,6 +36,14 @@ namespace Example
 
         static string F(float v) { return v.ToString("0.##", CultureInfo.InvariantCulture); }
 
+        static string Value(object v)
+        {
+            if (v == null) return "null";
+            if (v is float f) return F(f);
+            if (v is IEnumerable e && !(v is string)) return "[" + string.Join(", ", e.Cast<object>().Select(Value)) + "]";
+            return v.ToString();
+        }
+
         public static void Show(GameObject go)
         {
             Host.Out.WriteLine(Host.PathOf(go.transform) + (go.activeInHierarchy ? " active" : " inactive") + " at " + go.transform.position);
@@ -42,6 +52,14 @@ namespace Example
                 if (c is Text t) Host.Out.WriteLine("  text: " + t.text);
                 else if (c is Toggle tg) Host.Out.WriteLine("  toggle: " + (tg.isOn ? "on" : "off"));
                 else if (c is Slider s) Host.Out.WriteLine("  slider: " + F(s.value));
+            }
+            foreach (var view in go.GetComponents<ViewBase>())
+            {
+                var vm = view.ViewModelObject;
+                Host.Out.WriteLine("  " + view.GetType().Name + ": " + (vm == null ? "no view model" : vm.ToString()));
+                if (vm != null)
+                    foreach (var p in vm.GetViewModelProperties())
+                        Host.Out.WriteLine("    " + p.Property.PropertyName + " = " + Value(p.Property.ObjectValue));
             }
             foreach (Transform child in go.transform)
                 foreach (var t in child.GetComponentsInChildren<Text>(true))

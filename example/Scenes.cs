@@ -2,6 +2,8 @@ using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
+using uFrame.Kernel;
+using Draterex;
 
 namespace Example
 {
@@ -24,14 +26,18 @@ namespace Example
             return go;
         }
 
+        // The kernel scene: the uFrame kernel with every system loader of the game.
         static void Kernel()
         {
-            Make("Kernel");
+            var kernel = Make("Kernel", null, typeof(uFrameKernel));
+            Make("Systems", kernel.transform, typeof(GameCoreLoader));
         }
 
         static void RaceScene()
         {
-            CameraRig(Make("Race"));
+            var race = Make("Race");
+            Make("GameCore", race.transform, typeof(GameCoreView));
+            CameraRig(race);
         }
 
         // The race camera: follows its target from above, fits the screen orientation, shakes on

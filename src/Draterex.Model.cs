@@ -33,4 +33,8 @@ namespace Draterex
 	{
 	}
 
+	public class ExitGameCommand : uFrame.MVVM.ViewModelCommand
+	{
+	}
+
 }

@@ -21,7 +21,14 @@ namespace UnityEngine
         static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         static readonly List<Timed> timers = new List<Timed>();
         static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
+        static readonly List<Func<bool>> updateTicks = new List<Func<bool>>(), fixedTicks = new List<Func<bool>>();
         public static event Action BeforeUpdate, AfterUpdate;
+
+        // Hooks for frame-driven code outside MonoBehaviours (UniRx's sources): called after each
+        // Update, or each fixed step, until they return false.
+        public static void EveryUpdate(Func<bool> tick) { updateTicks.Add(tick); }
+        public static void EveryFixedUpdate(Func<bool> tick) { fixedTicks.Add(tick); }
+        static void Tick(List<Func<bool>> ticks) { foreach (var t in ticks.ToList()) if (!t()) ticks.Remove(t); }
 
         class Timed
         {
@@ -33,7 +40,7 @@ namespace UnityEngine
         {
             foreach (var go in GameObject.All.ToList()) go.DestroyTree();
             GameObject.All.Clear();
-            behaviours.Clear(); timers.Clear();
+            behaviours.Clear(); timers.Clear(); updateTicks.Clear(); fixedTicks.Clear();
             Input.axes.Clear(); Input.buttonsDown.Clear(); Input.touches.Clear();
             Time.time = 0; Time.realtimeSinceStartup = 0; Time.frameCount = 0; Time.timeScale = 1f;
             LevelLoadTime = 0; fixedAccumulator = 0; QuitRequested = false;
@@ -151,12 +158,14 @@ namespace UnityEngine
             {
                 fixedAccumulator -= Time.fixedDeltaTime;
                 foreach (var b in Live()) if (b.started) Call(b, "FixedUpdate");
+                Tick(fixedTicks);
             }
             InFixedStep = false;
             Time.time += FrameLength * Time.timeScale;
             BeforeUpdate?.Invoke();
             RunStarts();
             foreach (var b in Live()) if (b.started && !b.destroyed && b.isActiveAndEnabled) Call(b, "Update");
+            Tick(updateTicks);
             foreach (var b in behaviours.ToList())
                 foreach (var co in b.coroutines.ToList())
                     if (!co.done && Ready(co)) Step(co);

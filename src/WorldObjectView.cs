@@ -1,0 +1,6 @@
+namespace Draterex 
+{
+    public class WorldObjectView : WorldObjectViewBase
+    {
+    }
+}

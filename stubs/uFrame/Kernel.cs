@@ -1,0 +1,137 @@
+// Replacement for uFrame's kernel: the event aggregator, system loaders, services, components
+// and the kernel that loads them.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reactive.Subjects;
+using uFrame.IOC;
+using UnityEngine;
+
+namespace uFrame.Kernel
+{
+    public interface IEventAggregator
+    {
+        IObservable<TEvent> GetEvent<TEvent>();
+        void Publish<TEvent>(TEvent evt);
+    }
+
+    public class EventAggregator : IEventAggregator
+    {
+        readonly Subject<object> events = new Subject<object>();
+        public IObservable<TEvent> GetEvent<TEvent>() { return System.Reactive.Linq.Observable.OfType<TEvent>(events); }
+        public void Publish<TEvent>(TEvent evt) { events.OnNext(evt); }
+    }
+
+    public class KernelLoadedEvent { public uFrameKernel Kernel; }
+
+    // The kernel scene's root: loads every SystemLoader on it or under it, then sets up every
+    // service, then tells services, components and views that the kernel is loaded.
+    public class uFrameKernel : MonoBehaviour
+    {
+        static IUFrameContainer _container;
+        static IEventAggregator _eventAggregator;
+
+        public static uFrameKernel Instance { get; private set; }
+        public static bool IsKernelLoaded { get; private set; }
+        public static IUFrameContainer Container { get { return _container ?? (_container = new UFrameContainer()); } }
+        public static IEventAggregator EventAggregator { get { return _eventAggregator ?? (_eventAggregator = new EventAggregator()); } }
+
+        public List<SystemServiceMonoBehavior> Services { get; private set; }
+        public List<SystemLoader> SystemLoaders { get; private set; }
+
+        void Awake()
+        {
+            Instance = this;
+            IsKernelLoaded = false;
+            _container = new UFrameContainer();
+            _eventAggregator = new EventAggregator();
+            DontDestroyOnLoad(gameObject);
+        }
+
+        void Start()
+        {
+            Container.RegisterInstance<IUFrameContainer>(Container);
+            Container.RegisterInstance<IEventAggregator>(EventAggregator);
+            Container.RegisterInstance(this);
+            SystemLoaders = GetComponentsInChildren<SystemLoader>().ToList();
+            foreach (var loader in SystemLoaders)
+            {
+                loader.Container = Container;
+                loader.EventAggregator = EventAggregator;
+                loader.Load();
+                Container.RegisterInstance(loader.GetType(), loader, null, false);
+            }
+            Services = GetComponentsInChildren<SystemServiceMonoBehavior>().ToList();
+            foreach (var service in Services)
+                for (var t = service.GetType(); t != typeof(SystemServiceMonoBehavior); t = t.BaseType)
+                    Container.RegisterInstance(t, service, null, false);
+            Container.InjectAll();
+            foreach (var controller in Container.ResolveAll<uFrame.MVVM.Controller>()) controller.Setup();
+            foreach (var service in Services) service.Setup();
+            foreach (var service in Services) service.KernelLoaded();
+            foreach (var sceneLoader in GetComponentsInChildren<ISceneLoader>()) Container.Inject(sceneLoader);
+            SceneLoaders.Listen(this);
+            IsKernelLoaded = true;
+            Debug.Log("Kernel loaded: " + SystemLoaders.Count + " systems, " + Services.Count + " services");
+            EventAggregator.Publish(new KernelLoadedEvent { Kernel = this });
+        }
+
+        readonly List<IDisposable> subscriptions = new List<IDisposable>();
+        internal void OnKernelEvent<TEvent>(Action<TEvent> handler)
+        {
+            subscriptions.Add(System.ObservableExtensions.Subscribe(EventAggregator.GetEvent<TEvent>(), handler));
+        }
+
+        void OnDestroy()
+        {
+            foreach (var s in subscriptions) s.Dispose();
+            if (Instance == this) { Instance = null; IsKernelLoaded = false; }
+        }
+    }
+
+    public class SystemLoader : MonoBehaviour
+    {
+        public IUFrameContainer Container { get; set; }
+        public IEventAggregator EventAggregator { get; set; }
+        public virtual void Load() { }
+    }
+
+    // A service on the kernel: injected, then Setup, then KernelLoaded.
+    public class SystemServiceMonoBehavior : MonoBehaviour
+    {
+        public IEventAggregator EventAggregator { get { return uFrameKernel.EventAggregator; } }
+        public virtual void Setup() { }
+        public virtual void KernelLoaded() { }
+        public void Publish(object evt) { EventAggregator.Publish(evt); }
+        public IObservable<TEvent> OnEvent<TEvent>() { return EventAggregator.GetEvent<TEvent>(); }
+    }
+
+    // A scene component of the game: waits for the kernel, is injected, then KernelLoaded.
+    public class uFrameComponent : MonoBehaviour
+    {
+        public IEventAggregator EventAggregator { get { return uFrameKernel.EventAggregator; } }
+        public void Publish(object evt) { EventAggregator.Publish(evt); }
+        public IObservable<TEvent> OnEvent<TEvent>() { return EventAggregator.GetEvent<TEvent>(); }
+
+        protected virtual IEnumerator Start()
+        {
+            while (!uFrameKernel.IsKernelLoaded) yield return null;
+            KernelLoading();
+            KernelLoaded();
+        }
+
+        protected virtual void KernelLoading() { uFrameKernel.Container.Inject(this); }
+        public virtual void KernelLoaded() { }
+    }
+
+    public static class KernelExtensions
+    {
+        // Creates a view model through the controller registered for its type.
+        public static TViewModel CreateViewModel<TViewModel>(this object source, string identifier = null)
+            where TViewModel : uFrame.MVVM.ViewModel
+        {
+            return (TViewModel)uFrame.MVVM.Controller.For(typeof(TViewModel)).Create(identifier ?? Guid.NewGuid().ToString());
+        }
+    }
+}

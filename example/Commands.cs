@@ -22,6 +22,7 @@ namespace Example
                         Host.Out.WriteLine("no method " + w[2] + " on " + w[1]);
                     break;
                 case "show": Show(Find(w[1])); break;
+                case "toggle": Find(w[1]).GetComponent<Toggle>().isOn = w[2] == "on"; break;
                 case "quit": Application.Quit(); break;
                 default: Host.Out.WriteLine("unknown command " + w[0]); break;
             }

@@ -11,7 +11,7 @@ namespace Example
     public class Game
     {
         public const string KernelScene = "PRallyKernelScene";
-        public static string FirstScene = Scenes.Race;
+        public static string FirstScene = Scenes.Menu;
 
         public Game(string dataDir, TextWriter output)
         {

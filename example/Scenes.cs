@@ -4,17 +4,20 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using uFrame.Kernel;
 using Draterex;
+using DarkTonic.MasterAudio;
 
 namespace Example
 {
     // The scenes Unity would load, built in code with the inspector values the scripts read.
     public static partial class Scenes
     {
+        public const string Menu = "MenuScene";
         public const string Race = "RaceScene";
 
         public static void Register()
         {
             SceneManager.Register(Game.KernelScene, Kernel);
+            SceneManager.Register(Menu, MenuScene);
             SceneManager.Register(Race, RaceScene);
         }
 
@@ -30,7 +33,25 @@ namespace Example
         static void Kernel()
         {
             var kernel = Make("Kernel", null, typeof(uFrameKernel));
-            Make("Systems", kernel.transform, typeof(GameCoreLoader));
+            Make("Systems", kernel.transform, typeof(GameCoreLoader), typeof(SettingsSystemLoader));
+            Make("Services", kernel.transform, typeof(ValueLoaderService), typeof(SettingsService));
+            Make("MasterAudio", null, typeof(MasterAudio));
+        }
+
+        // The menu scene: the settings menu's music and sound toggles.
+        static void MenuScene()
+        {
+            var menu = Make("Menu");
+            var settings = Make("Settings", menu.transform);
+            SettingToggle(settings, "Music", "music_enabled");
+            SettingToggle(settings, "Sound", "sound_enabled");
+            Make("Audio", menu.transform, typeof(AudioSettingsView));
+        }
+
+        static void SettingToggle(GameObject parent, string name, string settingID)
+        {
+            var toggle = Make(name, parent.transform, typeof(Toggle), typeof(SettingToggle));
+            toggle.GetComponent<SettingToggle>().settingID = settingID;
         }
 
         static void RaceScene()

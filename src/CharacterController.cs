@@ -1,6 +1,5 @@
 namespace Draterex
 {
-    using ES2;
     using uFrame.IOC;
     using uFrame.Kernel;
     using uFrame.Attributes;

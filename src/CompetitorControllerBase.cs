@@ -1,7 +1,6 @@
 namespace Draterex
 {
 	using UnityEngine;
-	using ES2;
 	using System;
 	using System.Collections;
     using System.Collections.Generic;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using ES2;
 using UniRx;
 using uFrame;
 using UnityEngine.UI;

@@ -75,7 +75,16 @@ namespace Draterex
         {
             if (toggleComponent == null)
                 toggleComponent = GetComponent<Toggle>();
-            base.ExecuteLoadValue();
+            // Before the view has its view model (the first enable) only the Toggle is found; the
+            // first load comes with KernelLoaded.
+            if (SettingItem != null)
+                base.ExecuteLoadValue();
+        }
+
+        public override void KernelLoaded()
+        {
+            base.KernelLoaded();
+            ExecuteLoadValue();
         }
 
         /// <summary>
@@ -92,7 +101,8 @@ namespace Draterex
         protected override void OnDisable()
         {
             base.OnDisable();
-            SettingItem.Initiated = false;
+            if (SettingItem != null)
+                SettingItem.Initiated = false;
         }
 
     }

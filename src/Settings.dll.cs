@@ -11,7 +11,6 @@ namespace Draterex
     using Assets.Plugins.UFrame.Project_Draterex.Common.Models.World;
     using Assets.Plugins.UFrame.Project_Draterex.Core.Extentions;
     using Assets.Plugins.UFrame.Project_Draterex.Core.Voxels;
-    using ES2;
     using Draterex;
     using Invert.Common;
     using System;

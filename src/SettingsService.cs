@@ -179,7 +179,10 @@ namespace Draterex
                 foreach (var savedSetting in savedSettings)
                 {
                     // Each saved tag needs a matching entry in the defaults, since its type is
-                    // taken from there and not from the save file.
+                    // taken from there and not from the save file; a tag no longer among them is
+                    // skipped.
+                    if (defaultSettings[savedSetting] == null)
+                        continue;
                     settings.Add(CreateSetting(savedSetting));
                 }
             }
@@ -188,9 +191,8 @@ namespace Draterex
             // otherwise.
             var defaultClass = (JSONClass)defaultSettings;
 
-            // Only when fewer tags are saved than defaults exist do we look for settings that were
-            // never stored.
-            if (savedSettings.Count < defaultClass.keys.Count)
+            // Looks for defaults that were never stored, whatever the number of saved tags.
+            if (defaultClass.keys.Any(key => !savedSettings.Contains(key)))
             {
                 if (debug)
                 {

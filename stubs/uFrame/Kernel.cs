@@ -95,6 +95,10 @@ namespace uFrame.Kernel
         public IUFrameContainer Container { get; set; }
         public IEventAggregator EventAggregator { get; set; }
         public virtual void Load() { }
+        public TViewModel CreateViewModel<TViewModel>(string identifier = null) where TViewModel : uFrame.MVVM.ViewModel
+        {
+            return uFrame.MVVM.Controller.CreateFor<TViewModel>(identifier);
+        }
     }
 
     // A service on the kernel: injected, then Setup, then KernelLoaded.
@@ -105,6 +109,10 @@ namespace uFrame.Kernel
         public virtual void KernelLoaded() { }
         public void Publish(object evt) { EventAggregator.Publish(evt); }
         public IObservable<TEvent> OnEvent<TEvent>() { return EventAggregator.GetEvent<TEvent>(); }
+        public TViewModel CreateViewModel<TViewModel>(string identifier = null) where TViewModel : uFrame.MVVM.ViewModel
+        {
+            return uFrame.MVVM.Controller.CreateFor<TViewModel>(identifier);
+        }
     }
 
     // A scene component of the game: waits for the kernel, is injected, then KernelLoaded.
@@ -125,13 +133,4 @@ namespace uFrame.Kernel
         public virtual void KernelLoaded() { }
     }
 
-    public static class KernelExtensions
-    {
-        // Creates a view model through the controller registered for its type.
-        public static TViewModel CreateViewModel<TViewModel>(this object source, string identifier = null)
-            where TViewModel : uFrame.MVVM.ViewModel
-        {
-            return (TViewModel)uFrame.MVVM.Controller.For(typeof(TViewModel)).Create(identifier ?? Guid.NewGuid().ToString());
-        }
-    }
 }

@@ -179,6 +179,17 @@ namespace uFrame.MVVM
         public void Publish(object evt) { EventAggregator.Publish(evt); }
         public IObservable<TEvent> OnEvent<TEvent>() { return EventAggregator.GetEvent<TEvent>(); }
 
+        public TViewModel CreateViewModel<TViewModel>(string identifier = null) where TViewModel : ViewModel
+        {
+            return CreateFor<TViewModel>(identifier);
+        }
+
+        // Creates a view model through the controller registered for its type.
+        public static TViewModel CreateFor<TViewModel>(string identifier) where TViewModel : ViewModel
+        {
+            return (TViewModel)For(typeof(TViewModel)).Create(identifier ?? Guid.NewGuid().ToString());
+        }
+
         // The controller of a view model type: XController for XViewModel, else that of a base type.
         public static Controller For(Type viewModelType)
         {

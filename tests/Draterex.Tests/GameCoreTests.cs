@@ -11,6 +11,7 @@ namespace Draterex.Tests
         {
             using (var play = new Play())
             {
+                play.Enter(Example.Scenes.Race);
                 Assert.Contains("Kernel loaded", play.Log);
                 var shown = play.Run("show Race/GameCore");
                 Assert.Contains("GameCoreView: GameCoreViewModel(", shown);
@@ -24,6 +25,7 @@ namespace Draterex.Tests
         {
             using (var play = new Play())
             {
+                play.Enter(Example.Scenes.Race);
                 Assert.Contains("GameState = GameSettingUp", play.Run("send Race/GameCore ExecuteStartGame", "show Race/GameCore"));
                 Assert.Contains("GameState = GameReady", play.Run("send Race/GameCore ExecuteSetupGame", "show Race/GameCore"));
                 Assert.Contains("GameState = GameOngoing", play.Run("send Race/GameCore ExecuteStartGame", "show Race/GameCore"));
@@ -40,6 +42,7 @@ namespace Draterex.Tests
         {
             using (var play = new Play())
             {
+                play.Enter(Example.Scenes.Race);
                 Assert.Contains("Paused = True", play.Run("send Race/GameCore ExecutePauseGame", "show Race/GameCore"));
                 Assert.Contains("Paused = False", play.Run("send Race/GameCore ExecuteUnpauseGame", "show Race/GameCore"));
             }
@@ -50,6 +53,7 @@ namespace Draterex.Tests
         {
             using (var play = new Play())
             {
+                play.Enter(Example.Scenes.Race);
                 play.Run("send Race/GameCore ExecuteSetupGame", "send Race/GameCore ExecuteStartGame");
                 uFrameKernel.EventAggregator.Publish(new ExitGameCommand());
                 Assert.Contains("GameState = GameSettingUp", play.Run("show Race/GameCore"));

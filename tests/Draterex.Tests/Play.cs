@@ -31,6 +31,13 @@ namespace Draterex.Tests
 
         public string Log { get { return output.ToString(); } }
 
+        // Loads a scene beside the menu, as a scene change would, and runs a frame.
+        public string Enter(string scene)
+        {
+            UnityEngine.SceneManagement.SceneManager.LoadScene(scene, UnityEngine.SceneManagement.LoadSceneMode.Additive);
+            return Run("frames 2");
+        }
+
         public void Dispose()
         {
             if (ownsData && Directory.Exists(Data)) Directory.Delete(Data, true);

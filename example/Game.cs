@@ -13,16 +13,17 @@ namespace Example
         public const string KernelScene = "PRallyKernelScene";
         public static string FirstScene = Scenes.Race;
 
-        public Game(string dataDir, TextWriter output)
+        public Game(string dataDir, TextWriter output, string firstScene = null)
         {
+            firstScene = firstScene ?? FirstScene;
             Host.Reset();
             Host.Out = output;
             Directory.CreateDirectory(dataDir);
             Application.persistentDataPath = Path.GetFullPath(dataDir);
-            Scenes.Register();
+            Scenes.Register(firstScene);
             SceneManager.LoadNow(KernelScene, LoadSceneMode.Single);
-            SceneManager.LoadNow(FirstScene, LoadSceneMode.Additive);
-            SceneManager.SetActiveScene(SceneManager.GetSceneByName(FirstScene));
+            SceneManager.LoadNow(firstScene, LoadSceneMode.Additive);
+            SceneManager.SetActiveScene(SceneManager.GetSceneByName(firstScene));
             Host.Frame();
         }
 

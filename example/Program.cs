@@ -7,10 +7,13 @@ namespace Example
     {
         public static int Main(string[] args)
         {
-            var data = "save";
+            string data = "save", scene = null;
             for (int i = 0; i + 1 < args.Length; i++)
+            {
                 if (args[i] == "--data") data = args[i + 1];
-            var game = new Game(data, Console.Out);
+                if (args[i] == "--scene") scene = args[i + 1];
+            }
+            var game = new Game(data, Console.Out, scene);
             string line;
             while (!game.Quit && (line = Console.ReadLine()) != null)
                 game.Run(line);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -12,10 +13,14 @@ namespace Example
     {
         public const string Race = "RaceScene";
 
-        public static void Register()
+        // Registered in build order: the first scene is index 0 (what Application.LoadLevel(0)
+        // loads), then the kernel scene and the others.
+        public static void Register(string first)
         {
+            var scenes = new Dictionary<string, Action> { { Race, RaceScene }, { Chase, ChaseScene } };
+            SceneManager.Register(first, scenes[first]);
             SceneManager.Register(Game.KernelScene, Kernel);
-            SceneManager.Register(Race, RaceScene);
+            foreach (var scene in scenes) SceneManager.Register(scene.Key, scene.Value);
         }
 
         public static GameObject Make(string name, Transform parent = null, params Type[] components)
@@ -31,6 +36,7 @@ namespace Example
         {
             var kernel = Make("Kernel", null, typeof(uFrameKernel));
             Make("Systems", kernel.transform, typeof(GameCoreLoader));
+            Make("Ads", kernel.transform, typeof(AdSystemLoader));
         }
 
         static void RaceScene()

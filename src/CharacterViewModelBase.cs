@@ -1,4 +1,3 @@
-using ES2;
 using uFrame.MVVM;
 using UnityEngine;
 using uFrame.Kernel;

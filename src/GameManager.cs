@@ -43,6 +43,7 @@ namespace Draterex
 			if ( Instance != null && Instance != this )
 			{
 				Destroy( gameObject );
+				return;
 			}
 
 			Instance = this;

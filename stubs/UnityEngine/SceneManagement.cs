@@ -36,7 +36,7 @@ namespace UnityEngine.SceneManagement
 
         internal static void Reset()
         {
-            loaded.Clear(); pending.Clear(); active = null; LoadingSceneName = null; sceneLoaded = null;
+            order.Clear(); loaded.Clear(); pending.Clear(); active = null; LoadingSceneName = null; sceneLoaded = null;
         }
 
         // Host hook: the code that builds the scene's objects, as the scene file would hold them.

@@ -68,6 +68,7 @@ namespace UnityEngine.UI
     public class Text : Graphic
     {
         public string text = "";
+        public int fontSize = 14;
     }
 
     public class Image : Graphic

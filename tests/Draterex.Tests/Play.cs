@@ -15,11 +15,11 @@ namespace Draterex.Tests
         public readonly string Data;
         public readonly Game Game;
 
-        public Play(string data = null)
+        public Play(string data = null, string scene = null)
         {
             ownsData = data == null;
             Data = data ?? Path.Combine(Path.GetTempPath(), "draterex-" + Guid.NewGuid().ToString("N"));
-            Game = new Game(Data, output);
+            Game = new Game(Data, output, scene);
         }
 
         public string Run(params string[] lines)

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -14,11 +15,14 @@ namespace Example
         public const string Menu = "MenuScene";
         public const string Race = "RaceScene";
 
-        public static void Register()
+        // Registered in build order: the first scene is index 0 (what Application.LoadLevel(0)
+        // loads), then the kernel scene and the others.
+        public static void Register(string first)
         {
+            var scenes = new Dictionary<string, Action> { { Menu, MenuScene }, { Race, RaceScene }, { Chase, ChaseScene } };
+            SceneManager.Register(first, scenes[first]);
             SceneManager.Register(Game.KernelScene, Kernel);
-            SceneManager.Register(Menu, MenuScene);
-            SceneManager.Register(Race, RaceScene);
+            foreach (var scene in scenes) SceneManager.Register(scene.Key, scene.Value);
         }
 
         public static GameObject Make(string name, Transform parent = null, params Type[] components)
@@ -34,6 +38,7 @@ namespace Example
         {
             var kernel = Make("Kernel", null, typeof(uFrameKernel));
             Make("Systems", kernel.transform, typeof(GameCoreLoader), typeof(SettingsSystemLoader));
+            Make("Ads", kernel.transform, typeof(AdSystemLoader));
             Make("Services", kernel.transform, typeof(ValueLoaderService), typeof(SettingsService));
             Make("MasterAudio", null, typeof(MasterAudio));
         }

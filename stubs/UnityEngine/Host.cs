@@ -9,7 +9,7 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public static class Host
+    public static partial class Host
     {
         public static TextWriter Out = Console.Out;
         public static float FrameLength = 1f / 64;

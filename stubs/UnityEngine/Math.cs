@@ -164,6 +164,7 @@ namespace UnityEngine
         public static float Pow(float a, float b) { return (float)Math.Pow(a, b); }
         public static float Sin(float v) { return (float)Math.Sin(v); }
         public static float Cos(float v) { return (float)Math.Cos(v); }
+        public static float Tan(float v) { return (float)Math.Tan(v); }
         public static float Atan(float v) { return (float)Math.Atan(v); }
         public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
         public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }

@@ -5,6 +5,7 @@ using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
+using uFrame.Kernel;
 using uFrame.MVVM;
 
 namespace Example
@@ -21,7 +22,11 @@ namespace Example
                     if (!Host.Send(Find(w[1]), w[2], w.Length > 3 ? string.Join(" ", w.Skip(3)) : null))
                         Host.Out.WriteLine("no method " + w[2] + " on " + w[1]);
                     break;
-                case "show": Show(Find(w[1])); break;
+                case "show":
+                    if (Host.Find(w[1]) == null && uFrameKernel.Container.Resolve(typeof(IViewModelManager), w[1]) is IViewModelManager models) ShowModels(models);
+                    else Show(Find(w[1]));
+                    break;
+                case "axis": Host.SetAxis(w[1], float.Parse(w[2], CultureInfo.InvariantCulture)); break;
                 case "toggle": Find(w[1]).GetComponent<Toggle>().isOn = w[2] == "on"; break;
                 case "quit": Application.Quit(); break;
                 default: Host.Out.WriteLine("unknown command " + w[0]); break;
@@ -43,6 +48,17 @@ namespace Example
             if (v is float f) return F(f);
             if (v is IEnumerable e && !(v is string)) return "[" + string.Join(", ", e.Cast<object>().Select(Value)) + "]";
             return v.ToString();
+        }
+
+        // The view models a manager holds (e.g. "Input": the input models), with their properties.
+        static void ShowModels(IViewModelManager models)
+        {
+            foreach (var vm in models)
+            {
+                Host.Out.WriteLine(vm.ToString());
+                foreach (var p in vm.GetViewModelProperties())
+                    Host.Out.WriteLine("    " + p.Property.PropertyName + " = " + Value(p.Property.ObjectValue));
+            }
         }
 
         public static void Show(GameObject go)

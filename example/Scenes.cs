@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
+using UnityEngine.EventSystems;
 using uFrame.Kernel;
 using Draterex;
 using DarkTonic.MasterAudio;
@@ -37,9 +38,9 @@ namespace Example
         static void Kernel()
         {
             var kernel = Make("Kernel", null, typeof(uFrameKernel));
-            Make("Systems", kernel.transform, typeof(GameCoreLoader), typeof(SettingsSystemLoader));
+            Make("Systems", kernel.transform, typeof(GameCoreLoader), typeof(SettingsSystemLoader), typeof(InputSystemLoader), typeof(CameraSystemLoader));
             Make("Ads", kernel.transform, typeof(AdSystemLoader));
-            Make("Services", kernel.transform, typeof(ValueLoaderService), typeof(SettingsService));
+            Make("Services", kernel.transform, typeof(ValueLoaderService), typeof(InputService), typeof(SettingsService));
             Make("MasterAudio", null, typeof(MasterAudio));
         }
 
@@ -66,21 +67,25 @@ namespace Example
             CameraRig(race);
         }
 
-        // The race camera: follows its target from above, fits the screen orientation, shakes on
-        // demand; the FPS text sits on the HUD canvas.
+        // The race camera: follows its target from above (or, while tracking, the tracking camera's
+        // target), fits the screen orientation, shakes on demand; the FPS text and the left/right
+        // steering buttons sit on the HUD canvas.
         static void CameraRig(GameObject race)
         {
-            var target = Make("CameraTarget", race.transform);
+            var target = Make("CameraTarget", race.transform, typeof(WorldObjectView));
             var rig = Make("CameraRig", race.transform);
             var follow = rig.AddComponent<CameraFollow>();
             follow.target = target.transform;
             follow.height = 45;
             follow.distance = 30;
+            rig.AddComponent<TrackingCameraView>()._followOffset = new Vector3(0, 45, -30);
             var shake = Make("Shake", rig.transform, typeof(CameraShake));
             var cam = Make("Camera", shake.transform, typeof(CameraOrientation));
             cam.GetComponent<CameraOrientation>().cameraZoom = 30f;
             var canvas = Make("HUDCanvas", race.transform, typeof(Canvas));
             Make("FPS", canvas.transform, typeof(FPSShow));
+            foreach (var side in new[] { "Left", "Right" })
+                Make(side, canvas.transform, typeof(EventTrigger), typeof(InputButtonView)).GetComponent<InputButtonView>().Identifier = side;
         }
     }
 }

@@ -51,9 +51,10 @@ namespace Draterex
                 string typeName = inputNode ["Type"];
                 // Enum.Parse throws if Type does not name an InputType member.
                 input.Type = (InputType)Enum.Parse (typeof(InputType), typeName);
-                // Only Axis and UIButton entries are added to inputs. Any other type is created
-                // but never polled by Update.
                 switch (input.Type) {
+                case InputType.TouchHorizontal:
+                    inputs.Add (input, inputNode ["Owner"]);
+                    break;
                 case InputType.Axis:
                     input.AxisName = inputNode ["AxisName"];
                     inputs.Add (input, inputNode ["Owner"]);
@@ -79,8 +80,6 @@ namespace Draterex
 
         private void Update ()
         {
-            // Polling stops at the first input whose Value is non-zero this frame. Inputs after it
-            // keep their previous Value and Active.
             foreach (InputViewModel input in inputs.Keys) {
                 switch (input.Type) {
                 case InputType.Axis:
@@ -106,9 +105,6 @@ namespace Draterex
                     input.ExecuteActivateInput ();
                 } else if (input.Value == 0f && input.Active) {
                     input.ExecuteDeactivateInput ();
-                }
-                if (input.Value != 0f) {
-                    break;
                 }
             }
         }

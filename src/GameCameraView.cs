@@ -1,0 +1,6 @@
+namespace Draterex 
+{
+    public class GameCameraView : GameCameraViewBase
+    {
+    }
+}

@@ -5,6 +5,8 @@ using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
+using UnityEngine.EventSystems;
+using UnityStandardAssets.ImageEffects;
 using uFrame.MVVM;
 
 namespace Example
@@ -23,6 +25,10 @@ namespace Example
                     break;
                 case "show": Show(Find(w[1])); break;
                 case "toggle": Find(w[1]).GetComponent<Toggle>().isOn = w[2] == "on"; break;
+                case "click": Pointer(Find(w[1]), EventTriggerType.PointerClick); break;
+                case "down": Pointer(Find(w[1]), EventTriggerType.PointerDown); break;
+                case "up": Pointer(Find(w[1]), EventTriggerType.PointerUp); break;
+                case "key": Host.PressButton(w[1]); Host.Frame(); break;
                 case "quit": Application.Quit(); break;
                 default: Host.Out.WriteLine("unknown command " + w[0]); break;
             }
@@ -33,6 +39,15 @@ namespace Example
             var go = Host.Find(path);
             if (go == null) throw new ArgumentException("no object " + path);
             return go;
+        }
+
+        // A pointer event on the object's EventTrigger; a click also presses its Button.
+        static void Pointer(GameObject go, EventTriggerType type)
+        {
+            var trigger = go.GetComponent<EventTrigger>();
+            if (trigger != null) trigger.Raise(type);
+            var button = go.GetComponent<Button>();
+            if (type == EventTriggerType.PointerClick && button != null && button.isActiveAndEnabled) button.onClick.Invoke();
         }
 
         static string F(float v) { return v.ToString("0.##", CultureInfo.InvariantCulture); }
@@ -48,11 +63,14 @@ namespace Example
         public static void Show(GameObject go)
         {
             Host.Out.WriteLine(Host.PathOf(go.transform) + (go.activeInHierarchy ? " active" : " inactive") + " at " + go.transform.position);
+            if (go.transform is RectTransform r) Host.Out.WriteLine("  anchored at " + r.anchoredPosition);
             foreach (var c in go.GetComponents<Component>())
             {
                 if (c is Text t) Host.Out.WriteLine("  text: " + t.text);
                 else if (c is Toggle tg) Host.Out.WriteLine("  toggle: " + (tg.isOn ? "on" : "off"));
                 else if (c is Slider s) Host.Out.WriteLine("  slider: " + F(s.value));
+                else if (c is CanvasGroup g) Host.Out.WriteLine("  alpha: " + F(g.alpha));
+                else if (c is BlurOptimized b) Host.Out.WriteLine("  blur: " + (b.enabled ? "on" : "off") + " size " + F(b.blurSize));
             }
             foreach (var view in go.GetComponents<ViewBase>())
             {

@@ -37,20 +37,11 @@ namespace Example
         static void Kernel()
         {
             var kernel = Make("Kernel", null, typeof(uFrameKernel));
-            Make("Systems", kernel.transform, typeof(GameCoreLoader), typeof(SettingsSystemLoader));
+            Make("Systems", kernel.transform, typeof(GameCoreLoader), typeof(SettingsSystemLoader), typeof(MenuSystemLoader));
             Make("Ads", kernel.transform, typeof(AdSystemLoader));
-            Make("Services", kernel.transform, typeof(ValueLoaderService), typeof(SettingsService));
+            Make("Services", kernel.transform, typeof(ValueLoaderService), typeof(SettingsService), typeof(MenuService));
+            Make("SceneLoaders", kernel.transform, typeof(MenuSceneLoader));
             Make("MasterAudio", null, typeof(MasterAudio));
-        }
-
-        // The menu scene: the settings menu's music and sound toggles.
-        static void MenuScene()
-        {
-            var menu = Make("Menu");
-            var settings = Make("Settings", menu.transform);
-            SettingToggle(settings, "Music", "music_enabled");
-            SettingToggle(settings, "Sound", "sound_enabled");
-            Make("Audio", menu.transform, typeof(AudioSettingsView));
         }
 
         static void SettingToggle(GameObject parent, string name, string settingID)
@@ -64,6 +55,7 @@ namespace Example
             var race = Make("Race");
             Make("GameCore", race.transform, typeof(GameCoreView));
             CameraRig(race);
+            RaceMenus(race);
         }
 
         // The race camera: follows its target from above, fits the screen orientation, shakes on

@@ -9,7 +9,8 @@ namespace Draterex
 	{
 		
 		/// <summary>
-		/// A scene change publishes ExitGameCommand: each game core this controller handles exits.
+		/// A scene change publishes ExitGameCommand: each game core this controller handles exits;
+		/// the reload button publishes GameReload: each reloads.
 		/// </summary>
 		public override void Setup ()
 		{
@@ -17,6 +18,10 @@ namespace Draterex
 			this.OnEvent<ExitGameCommand> ().Subscribe (_ => {
 				foreach (var core in GameCoreViewModels.Where (c => c.ExitGame.Action == (Action<ExitGameCommand>)ExitGameHandler).ToList ())
 					core.ExecuteExitGame ();
+			});
+			this.OnEvent<GameReload> ().Subscribe (_ => {
+				foreach (var core in GameCoreViewModels.Where (c => c.ReloadGame.Action == (Action<ReloadGameCommand>)ReloadGameHandler).ToList ())
+					core.ExecuteReloadGame ();
 			});
 		}
 		

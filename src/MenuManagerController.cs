@@ -275,8 +275,8 @@ namespace Draterex {
                     if ((stackSize > 0)) {
                         if ((menuManager.MenuStack.Last().State is MenuIdle == true)) {
                             menuFocus = menuManager.MenuStack.Last();
-                            // _addMenu is set by TransitionAdd and is never reset in this class,
-                            // so once set later transitions also keep the previous menu.
+                            // _addMenu is set by TransitionAdd for the transition it starts, which
+                            // keeps the previous menu in the stack.
                             if ((this._addMenu == false)) {
                                 menuManager.MenuStack.RemoveAt((menuManager.MenuStack.Count - 1));
                             }
@@ -346,6 +346,7 @@ namespace Draterex {
             this._addMenu = true;
             menuManager.TransitionSimul.OnNext(new TransitionSimulCommand() {
                         Argument = arg});
+            this._addMenu = false;
         }
         
         /// <summary>
@@ -418,8 +419,7 @@ namespace Draterex {
                 menuManager.TransitionInProgress = false;
             }
             else {
-                // Not limited to one value, so this runs each time the menu becomes primed again.
-                subMenu.StateProperty.Where((state) => (state is MenuPrimed)).Subscribe((_) => {
+                subMenu.StateProperty.Where((state) => (state is MenuPrimed)).Take(1).Subscribe((_) => {
                             menuManager.TransitionInProgress = false;
                         });
             }

@@ -53,8 +53,8 @@ namespace Draterex
                 if (_waiting)
                     return;
                 _waiting = true;
-                // Opens the sub-menu as soon as it reaches MenuPrimed; disposal follows
-                // StateProperty changes.
+                // Opens the sub-menu if its next state is MenuPrimed; the wait ends, and the
+                // subscription is disposed, at that next StateProperty change.
                 item.StateProperty.Subscribe(
                     state =>
                     {
@@ -62,8 +62,8 @@ namespace Draterex
                         {
 
                             item.OpenSubMenu.OnNext(new OpenSubMenuCommand());
-                            _waiting = false;
                         }
+                        _waiting = false;
                     }).DisposeWhenChanged(item.StateProperty, true);
             }
 

@@ -11,6 +11,7 @@
 //   RUN Tools > uFrame > Generate Code
 // --------------------------------------------
 using uFrame.Serialization;
+using uFrame.Kernel;
 
 namespace Draterex
 {
@@ -18,7 +19,7 @@ namespace Draterex
     /// Empty base for per-level settings. Level.Settings has this type, and the service stores
     /// PRallySceneSettings in it.
     /// </summary>
-    public class SceneSettingsBase
+    public class SceneSettingsBase : ISceneSettings
     {
     }
 }

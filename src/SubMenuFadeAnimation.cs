@@ -70,9 +70,9 @@ namespace Draterex
             }
             if(debug)Debug.Log("starting fade in");
             base.StartEntryAnimation();
+            // The base call has already reported the finish on the skip path.
+            if (skip) return;
             animationsInProgress++;
-            // The base call has already reported the finish on the skip path, but the fade still
-            // runs in that case.
             LeanTween.value(gameObject, UpdateCanvasAlpha, 0.0f, targetAlpha, animationTime)
                 .setUseEstimatedTime(true)
                 .setOnComplete(FinishEntryAnimation);
@@ -93,6 +93,7 @@ namespace Draterex
                 return;
             }
             base.StartExitAnimation();
+            if (skip) return;
             animationsInProgress++;
             if (debug) Debug.Log("starting fade out");
             // The fade starts from the current alpha, so a menu that is only partly visible fades

@@ -59,6 +59,7 @@ namespace Draterex
             if(debug) Debug.Log("Start entry animation");
             
             base.StartEntryAnimation();
+            if (skip) return;
             for (int i = 0; i < sides.Count; i++)
             {
                 if(debug)Debug.Log("Animate "+sides[i].name);
@@ -79,6 +80,7 @@ namespace Draterex
             }
             if(debug) Debug.Log("Start exit animation");
             base.StartExitAnimation();
+            if (skip) return;
             for (int i = 0; i < sides.Count; i++)
             {
                 animationsInProgress++;
@@ -97,8 +99,6 @@ namespace Draterex
             {
                 Debug.Log("Animations in progress: "+animationsInProgress);
             }
-            // Because this uses an exact check with no clamp, a negative count left behind after a
-            // skip would never reach zero again.
             if (animationsInProgress == 0)
             {
                 base.FinishEntryAnimation();

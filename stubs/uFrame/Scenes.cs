@@ -107,8 +107,10 @@ namespace uFrame.Kernel
             if (loader != null) uFrameKernel.Instance.StartCoroutine(LoadThenTell(loader, scene));
         }
 
+        // Goes on after this frame's Starts, once the scene's views have bound, and runs the loader.
         static IEnumerator LoadThenTell(ISceneLoader loader, Scene scene)
         {
+            yield return null;
             yield return loader.Load(scene, null);
             uFrameKernel.EventAggregator.Publish(new SceneLoaderEvent { SceneRoot = scene, Loaded = true });
         }

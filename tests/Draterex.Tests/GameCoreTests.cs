@@ -7,12 +7,16 @@ namespace Draterex.Tests
     public class GameCoreTests
     {
         [Fact]
-        public void KernelLoadsAndTheGameCoreViewBinds()
+        public void KernelLoadsTheFirstMenuOpensAndTheGameCoreViewBinds()
         {
             using (var play = new Play())
             {
-                play.Enter(Example.Scenes.Race);
                 Assert.Contains("Kernel loaded", play.Log);
+                var menu = play.Run("frames 40", "show Menu/MenuManager", "show Menu/Main");
+                Assert.Contains("MenuStack = [SubMenuViewModel(Main)]", menu);
+                Assert.Contains("MenuFocus = SubMenuViewModel(Main)", menu);
+                Assert.Contains("State = MenuIdle", menu);
+                play.Enter(Example.Scenes.Race);
                 var shown = play.Run("show Race/GameCore");
                 Assert.Contains("GameCoreView: GameCoreViewModel(", shown);
                 Assert.Contains("GameState = GameSettingUp", shown);

@@ -1,0 +1,284 @@
+using System.IO;
+using System.Linq;
+using uFrame.Kernel;
+using Xunit;
+
+namespace Draterex.Tests
+{
+    public class MenuTests
+    {
+        // A transition's close and open animations take well under 60 frames (1/64 s each).
+        const string Wait = "frames 60";
+
+        // Starts the game and lets the first menu open.
+        static Play Start()
+        {
+            var play = new Play();
+            play.Run(Wait);
+            return play;
+        }
+
+        static MenuManagerViewModel Manager { get { return uFrameKernel.Container.Resolve<MenuManagerViewModel>("MenuManager"); } }
+        static SubMenuViewModel Menu(string id) { return Manager.Menus.First(m => m.Identifier == id); }
+
+        static string Stack(Play play)
+        {
+            var shown = play.Run("show Menu/MenuManager");
+            return shown.Split('\n').First(l => l.Contains("MenuStack =")).Trim();
+        }
+
+        // Through the menu's pop-up and its scene button into the race, whose HUD opens.
+        static void GoToRace(Play play)
+        {
+            play.Run("click Menu/Main/Buttons/Race", Wait, "click Menu/Confirm/Go", "frames 90");
+        }
+
+        [Fact]
+        public void SettingItemLoadsTheSettingAndSavesChangesOnlyWhileItsMenuIsOpen()
+        {
+            using (var play = Start())
+            {
+                var file = Path.Combine(play.Data, "Settings");
+                play.Run("toggle Menu/Settings/Page/MusicItem off");
+                Assert.Contains("\"music_enabled\": true", File.ReadAllText(file));
+                var shown = play.Run("click Menu/Main/Buttons/Settings", Wait, "show Menu/Settings/Page/MusicItem");
+                Assert.Contains("toggle: on", shown);
+                Assert.Contains("Initiated = True", shown);
+                Assert.Contains("MasterAudio: playlists muted", play.Run("toggle Menu/Settings/Page/MusicItem off"));
+                Assert.Contains("\"music_enabled\": false", File.ReadAllText(file));
+                Assert.Contains("toggle: off", play.Run("show Menu/Settings/Music"));
+            }
+        }
+
+        [Fact]
+        public void TransitionButtonsAddReplaceAndCloseMenus()
+        {
+            using (var play = Start())
+            {
+                Assert.Contains("State = MenuAnimateClose", play.Run("click Menu/Main/Buttons/Settings", "frames 2", "show Menu/Main"));
+                play.Run(Wait);
+                Assert.Equal("MenuStack = [SubMenuViewModel(Main), MenuSettingsViewModel(Settings)]", Stack(play));
+                Assert.Contains("State = MenuPrimed", play.Run("show Menu/Main"));
+                Assert.Contains("State = MenuIdle", play.Run("show Menu/Settings"));
+
+                // Replace after an Add takes the place of the top menu.
+                play.Run("click Menu/Tabs/Credits", Wait);
+                Assert.Equal("MenuStack = [SubMenuViewModel(Main), SubMenuViewModel(Credits)]", Stack(play));
+                Assert.Contains("State = MenuIdle", play.Run("show Menu/Credits"));
+
+                // A transition to the focused menu does nothing.
+                var again = play.Run("click Menu/Tabs/Credits", "show Menu/MenuManager", "show Menu/Credits");
+                Assert.Contains("TransitionInProgress = False", again);
+                Assert.Contains("State = MenuIdle", again);
+
+                play.Run("click Menu/Credits/Back", Wait);
+                Assert.Equal("MenuStack = [SubMenuViewModel(Main)]", Stack(play));
+                Assert.Contains("State = MenuIdle", play.Run("show Menu/Main"));
+                Assert.Contains("State = MenuPrimed", play.Run("show Menu/Credits"));
+            }
+        }
+
+        [Fact]
+        public void CancelClosesTheTopMenuAndSwapsHudAndPause()
+        {
+            using (var play = Start())
+            {
+                play.Run("click Menu/Main/Buttons/Settings", Wait, "key Cancel", Wait);
+                Assert.Equal("MenuStack = [SubMenuViewModel(Main)]", Stack(play));
+                Assert.Contains("State = MenuIdle", play.Run("show Menu/Main"));
+
+                GoToRace(play);
+                var paused = play.Run("key Cancel", Wait, "show Race/MenuManager");
+                Assert.Contains("MenuActive = True", paused);
+                Assert.Contains("MenuStack = [MenuPauseViewModel(Pause)]", paused);
+                var back = play.Run("key Cancel", Wait, "show Race/MenuManager");
+                Assert.Contains("MenuActive = False", back);
+                Assert.Contains("MenuStack = [GameHUDViewModel(HUD)]", back);
+            }
+        }
+
+        [Fact]
+        public void TheSceneButtonClosesTheMenusAndLoadsTheRaceWithItsMenus()
+        {
+            using (var play = Start())
+            {
+                play.Run("click Menu/Main/Buttons/Race", Wait);
+                var leaving = play.Run("click Menu/Confirm/Go", "show Menu/MenuManager", "show Menu/Main");
+                Assert.Contains("MenuStack = []", leaving);
+                Assert.Contains("MenuFocus = null", leaving);
+                Assert.Contains("State = MenuPrimed", leaving);
+                var loaded = play.Run("frames 90", "show Race/MenuManager", "show Race/HUD");
+                Assert.True(loaded.IndexOf("Scene unloaded: MenuScene") < loaded.IndexOf("Scene loaded: RaceScene"));
+                Assert.Contains("CurrentScene = RaceScene", loaded);
+                Assert.Contains("MenuStack = [GameHUDViewModel(HUD)]", loaded);
+                Assert.Contains("State = MenuIdle", loaded);
+                Assert.Null(UnityEngine.Host.Find("Menu"));
+            }
+        }
+
+        [Fact]
+        public void TheLoadingScreenShowsFromTheSceneButtonUntilTheNewMenusAreRestored()
+        {
+            using (var play = Start())
+            {
+                Assert.Contains("Menu/Loading inactive", play.Run("show Menu/Loading"));
+                Assert.Contains("Menu/Main/Buttons active", play.Run("show Menu/Main/Buttons"));
+                play.Run("click Menu/Main/Buttons/Race", Wait, "click Menu/Confirm/Go");
+                Assert.Contains("Menu/Loading active", play.Run("show Menu/Loading"));
+                Assert.Contains("Menu/Main/Buttons inactive", play.Run("show Menu/Main/Buttons"));
+                play.Run("frames 40");
+                Assert.Contains("Race/Loading inactive", play.Run("show Race/Loading"));
+                Assert.Contains("Race/HUD/Scores active", play.Run("show Race/HUD/Scores"));
+            }
+        }
+
+        [Fact]
+        public void APopUpStaysOverItsMenuAndBlursUntilItCloses()
+        {
+            using (var play = Start())
+            {
+                play.Run("click Menu/Main/Buttons/Race", Wait);
+                Assert.Equal("MenuStack = [SubMenuViewModel(Main), MenuPopupViewModel(Confirm)]", Stack(play));
+                Assert.Contains("State = MenuIdle", play.Run("show Menu/Main"));
+                var blurred = play.Run("show Menu/Camera");
+                Assert.Contains("blur: on size 3", blurred);
+                Assert.Contains("Active = True", blurred);
+                var closed = play.Run("click Menu/Confirm/Back", Wait, "show Menu/Camera");
+                Assert.Contains("blur: off", closed);
+                Assert.Contains("Active = False", closed);
+                Assert.Equal("MenuStack = [SubMenuViewModel(Main)]", Stack(play));
+            }
+        }
+
+        [Fact]
+        public void TheSharedTabsShowWithTheMenusThatShareThem()
+        {
+            using (var play = Start())
+            {
+                Assert.Contains("Menu/Tabs inactive", play.Run("show Menu/Tabs"));
+                var shown = play.Run("click Menu/Main/Buttons/Settings", Wait, "show Menu/Tabs");
+                Assert.Contains("State = MenuIdle", shown);
+                Assert.Contains("Focus = MenuSettingsViewModel(Settings)", shown);
+                Assert.Contains("State = MenuIdle", play.Run("click Menu/Tabs/Credits", Wait, "show Menu/Tabs"));
+                Assert.Contains("State = MenuPrimed", play.Run("click Menu/Credits/Back", Wait, "show Menu/Tabs"));
+            }
+        }
+
+        [Fact]
+        public void ReturningToTheMenuSceneRestoresItsStackAndBlocksClicksWhileItOpens()
+        {
+            using (var play = Start())
+            {
+                GoToRace(play);
+                play.Run("key Cancel", Wait, "click Race/Pause/Menu", "frames 30");
+                Assert.Contains("State = MenuAnimateOpen", play.Run("show Menu/Main"));
+                Assert.Contains("TransitionInProgress = True", play.Run("click Menu/Main/Buttons/Credits", "show Menu/MenuManager"));
+                play.Run(Wait);
+                Assert.Equal("MenuStack = [SubMenuViewModel(Main)]", Stack(play));
+                Assert.Contains("CurrentScene = MenuScene", play.Run("show Menu/MenuManager"));
+                Assert.Contains("State = MenuIdle", play.Run("show Menu/Main"));
+            }
+        }
+
+        [Fact]
+        public void TheRestartButtonReloadsTheRace()
+        {
+            using (var play = Start())
+            {
+                GoToRace(play);
+                play.Run("key Cancel", Wait, "send Race/GameCore ExecuteSetupGame", "send Race/GameCore ExecuteStartGame");
+                Assert.Contains("GameState = GameOngoing", play.Run("show Race/GameCore"));
+                Assert.Contains("GameState = GameSettingUp", play.Run("click Race/Pause/Restart", "show Race/GameCore"));
+            }
+        }
+
+        [Fact]
+        public void ButtonsSoundOnPressAndOnAReleaseAfterAPress()
+        {
+            using (var play = Start())
+            {
+                Assert.Contains("MasterAudio: play ButtonDown", play.Run("down Menu/Main/Buttons/Credits"));
+                Assert.Contains("MasterAudio: play ButtonUp", play.Run("up Menu/Main/Buttons/Credits"));
+                Assert.DoesNotContain("MasterAudio: play", play.Run("up Menu/Main/Buttons/Credits"));
+            }
+        }
+
+        [Fact]
+        public void TheQuitButtonEndsTheGame()
+        {
+            using (var play = Start())
+            {
+                Assert.Contains("Application.Quit", play.Run("click Menu/Main/Buttons/Quit"));
+                Assert.True(play.Game.Quit);
+                Assert.Equal("MenuStack = [SubMenuViewModel(Main)]", Stack(play));
+            }
+        }
+
+        [Fact]
+        public void RequestsDuringATransitionAreDroppedButDirectMenuChangesWait()
+        {
+            using (var play = Start())
+            {
+                play.Run("click Menu/Main/Buttons/Credits", "frames 2", "click Menu/Main/Buttons/Settings", Wait);
+                Assert.Equal("MenuStack = [SubMenuViewModel(Credits)]", Stack(play));
+
+                play.Run("click Menu/Credits/Back", "frames 2");
+                Manager.ExecuteTransitionSimul("Settings");
+                play.Run(Wait, Wait);
+                Assert.Equal("MenuStack = [MenuSettingsViewModel(Settings)]", Stack(play));
+            }
+        }
+
+        [Fact]
+        public void CloseOnASingleMenuOnlyClosesAMenuThatMayCloseTheStack()
+        {
+            using (var play = Start())
+            {
+                play.Run("key Cancel", Wait);
+                Assert.Equal("MenuStack = [SubMenuViewModel(Main)]", Stack(play));
+                play.Run("click Menu/Main/Buttons/Credits", Wait, "key Cancel", Wait);
+                Assert.Equal("MenuStack = []", Stack(play));
+                var shown = play.Run("show Menu/MenuManager", "show Menu/Credits");
+                Assert.Contains("MenuFocus = null", shown);
+                Assert.Contains("State = MenuPrimed", shown);
+            }
+        }
+
+        [Fact]
+        public void MenusClosedWithoutAnimationOpenAgainWithTheirOwnAnimation()
+        {
+            using (var play = Start())
+            {
+                Manager.ExecuteDisableMenu(MenuDisableType.None);
+                Assert.Contains("State = MenuPrimed", play.Run("show Menu/Main"));
+                play.Run("frames 5");
+                Manager.ExecuteTransitionSimul("Main");
+                Assert.DoesNotContain("anchored at (-400.0, 0.0)", play.Run("frames 10", "show Menu/Main/Left"));
+                var sides = play.Run(Wait, "show Menu/Main", "show Menu/Main/Left");
+                Assert.Contains("State = MenuIdle", sides);
+                Assert.Contains("anchored at (-200.0, 0.0)", sides);
+
+                play.Run("click Menu/Main/Buttons/Settings", Wait);
+                Manager.ExecuteDisableMenu(MenuDisableType.None);
+                Assert.Contains("State = MenuPrimed", play.Run("show Menu/Settings"));
+                var shown = play.Run("frames 5", "click Menu/Tabs/Settings", Wait, "show Menu/Settings");
+                Assert.Contains("State = MenuIdle", shown);
+                Assert.Contains("alpha: 1", shown);
+            }
+        }
+
+        [Fact]
+        public void AMenuAddedWhileNotPrimedDoesNotStopLaterMenusTakingFocus()
+        {
+            using (var play = Start())
+            {
+                Menu("Credits").ExecuteOpenSubMenu();
+                Manager.MenuStack.Add(Menu("Credits"));
+                play.Run(Wait);
+                Menu("Settings").ExecuteOpenSubMenu();
+                Manager.MenuStack.Add(Menu("Settings"));
+                Assert.Contains("MenuFocus = MenuSettingsViewModel(Settings)", play.Run("show Menu/MenuManager"));
+            }
+        }
+    }
+}

@@ -56,11 +56,12 @@ public class CameraZoomPan : MonoBehaviour
 
 	IEnumerator PanZoom () 
     {
-		// Begin 20 above and 10 behind start, tilted -22 degrees, and hold for two scaled seconds.
+		// Begin 20 above and 10 behind start, tilted -22 degrees, and hold for waitTime scaled
+		// seconds.
 		transform.position = startTransform.position + new Vector3(0, 20f, -10f);
         transform.localRotation = Quaternion.Euler(-22f, 0f, 0f);
 
-        yield return new WaitForSeconds(2);
+        yield return new WaitForSeconds(waitTime);
 
 		LeanTween.moveLocal(gameObject, Vector3.zero, tweenTime);
 		LeanTween.rotateLocal(gameObject, Vector3.zero, tweenTime * 0.7f);

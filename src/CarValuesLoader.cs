@@ -20,6 +20,10 @@ namespace Draterex
         {
             if (this.rigidbody == null)
                 return;
+            var values = uFrameKernel.Container.Resolve<ValueLoaderService>().GetObject("Vehicles:" + CarValues);
+            rigidbody.mass = values["mass"].AsFloat;
+            foreach (var wheel in wheels)
+                wheel.mass = values["wheel_mass"].AsFloat;
         }
     }
 }

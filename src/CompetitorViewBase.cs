@@ -170,7 +170,7 @@ namespace Draterex
         {
             get
             {
-                return _CompetitorAIMovement ?? (_CompetitorAIMovement = Bindings.ViewBindings.EnsureComponent<CompetitorAIMovement>(this.gameObject));
+                return _CompetitorAIMovement ?? (_CompetitorAIMovement = uFrame.MVVM.Bindings.ViewBindings.EnsureComponent<CompetitorAIMovement>(this.gameObject));
             }
         }
 

@@ -33,8 +33,8 @@ namespace Draterex
             if (Girl.Collected)
                 return;
 
-            // Takes the first CompetitorView among the collider's parents. ExecuteCollectGirl is
-            // called even when none is found, with null.
+            // Takes the first CompetitorView among the collider's parents; with none, nobody
+            // collects her.
             if (coll.gameObject.layer == LayerMask.NameToLayer("Player"))
             {
                 var comps = coll.GetComponentsInParent<CompetitorView>();
@@ -52,6 +52,7 @@ namespace Draterex
                 if (comp == null)
                 {
                     Debug.Log("No competitor on " + coll.name);
+                    return;
                 }
                 ExecuteCollectGirl(comp);
             }

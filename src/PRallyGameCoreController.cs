@@ -253,7 +253,10 @@ namespace Draterex
 
             var rallyCore = viewModel as PRallyGameCoreViewModel;
 
-            rallyCore.Carrier = null;
+            if (spawnTimer != null)
+            {
+                spawnTimer.Dispose();
+            }
 
             // Removing from the end keeps the remaining indices valid while the list shrinks.
             for (int i = rallyCore.ChaseTargets.Count - 1; i >= 0; i--)
@@ -261,7 +264,9 @@ namespace Draterex
                 rallyCore.ChaseTargets.RemoveAt(i);
             }
 
-            rallyCore.ChangeCarrier.OnNext(new ChangeCarrierCommand() { Grabber = null });
+            // The old carrier is handed on, so it is no longer burdened.
+            rallyCore.ChangeCarrier.OnNext(new ChangeCarrierCommand() { Carrier = rallyCore.Carrier, Grabber = null });
+            rallyCore.Carrier = null;
 
             TrackingCamera.CameraTrack.OnNext(new CameraTrackCommand(){Argument = null});
 

@@ -81,7 +81,7 @@ namespace Draterex {
 
                     var competitor = PRallyGameCore.Competitors[i];
 
-                    playerSpawnPos = spawnPoints[UnityEngine.Random.Range(0, spawnPoints.Count - 1)];
+                    playerSpawnPos = spawnPoints[UnityEngine.Random.Range(0, spawnPoints.Count)];
                     var vehicle = PathologicalGames.PoolManager.Pools["Vehicles"].Spawn(competitor.Car.PrefabName, playerSpawnPos, UnityEngine.Quaternion.LookRotation(mapCenter.position - playerSpawnPos));
                     vehicle.gameObject.SetActive(true);
 

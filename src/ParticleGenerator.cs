@@ -100,9 +100,8 @@ using ParticlePlayground;
                         if (Time.time - lastTime > interval[index])
                         {
                             direction = new Vector3(Random.Range(xMin, xMax), Random.Range(yMin, yMax), Random.Range(zMin, zMax));
-                            // Random.Range with ints excludes the maximum, so the x offset is only
-                            // -1 or 0.
-                            particleGenerator[index].Emit(transform.position + new Vector3(Random.Range(-1, 1), 1, 0), direction);
+                            // The x offset is spread over -1 to 1.
+                            particleGenerator[index].Emit(transform.position + new Vector3(Random.Range(-1f, 1f), 1, 0), direction);
                             lastTime = Time.time;
                         }
                     }
@@ -155,11 +154,12 @@ using ParticlePlayground;
                 {
                     if (Time.time - lastTime >= interval[index])
                     {
-                        // The loop is inclusive, so count[index] = 5 emits 6 particles.
-                        for (int i = 0; i <= count[index]; i++)
+                        // Emits count[index] particles each interval.
+                        for (int i = 0; i < count[index]; i++)
                         {
                             particleGenerator[index].Emit(source[index].transform.position + new Vector3(0, 1, 0));
                         }
+                        lastTime = Time.time;
                     }
 
                     yield return null;

@@ -110,7 +110,7 @@ namespace Draterex
 
                     // After 0.5 seconds stalled while going forward, the car reverses with full
                     // brake, and DirectionForward restores forward drive 0.5 seconds later.
-                    if (stationary && direction > 0 )
+                    if (stationary && Car.Direction > 0 )
                     {
                         stationaryTimer += Time.fixedDeltaTime;
 

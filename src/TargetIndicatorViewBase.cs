@@ -139,7 +139,7 @@ namespace Draterex
             {
                 // The game state is bound as a state machine property, so GameStateChanged gets
                 // State objects rather than plain values.
-                this.BindStateProperty<State>(this, this.PRallyGameCore.GameStateProperty, this.GameStateChanged, _GameStateOnlyWhenChanged);
+                this.BindStateProperty<State>(this.PRallyGameCore.GameStateProperty, this.GameStateChanged, _GameStateOnlyWhenChanged);
             }
             #endregion
             #region Binds the Powerups

@@ -105,13 +105,17 @@ namespace UnityEngine
             }
         }
 
-        // A contact between two objects at the given closing speed: OnCollisionEnter on both.
+        // A contact between two objects at the given closing speed: OnCollisionEnter, then one
+        // OnCollisionStay, on both.
         public static void Collide(GameObject a, GameObject b, float speed)
         {
             var direction = (b.transform.position - a.transform.position).normalized;
             if (direction == Vector3.zero) direction = Vector3.forward;
-            foreach (var r in Receivers(a)) Send(r, "OnCollisionEnter", new Collision { gameObject = b, relativeVelocity = direction * speed });
-            foreach (var r in Receivers(b)) Send(r, "OnCollisionEnter", new Collision { gameObject = a, relativeVelocity = -direction * speed });
+            foreach (var message in new[] { "OnCollisionEnter", "OnCollisionStay" })
+            {
+                foreach (var r in Receivers(a)) Send(r, message, new Collision { gameObject = b, relativeVelocity = direction * speed });
+                foreach (var r in Receivers(b)) Send(r, message, new Collision { gameObject = a, relativeVelocity = -direction * speed });
+            }
         }
 
         // An object entering a trigger: OnTriggerEnter on both, each with the other's collider.

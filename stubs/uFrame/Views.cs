@@ -74,6 +74,13 @@ namespace uFrame.MVVM
             if (!_bound) { Bind(); _bound = true; }
         }
 
+        // The bindings, also called on the view itself (this.BindProperty(...)).
+        public IDisposable BindProperty<T>(P<T> property, Action<T> changed, bool onlyWhenChanged = true) { return Bindings.ViewBindings.BindProperty(this, property, changed, onlyWhenChanged); }
+        public IDisposable BindStateProperty<T>(StateMachine property, Action<T> changed, bool onlyWhenChanged = true) where T : State { return Bindings.ViewBindings.BindStateProperty(this, property, changed, onlyWhenChanged); }
+        public IDisposable BindStateProperty(StateMachine property, Action<State> changed, bool onlyWhenChanged = true) { return Bindings.ViewBindings.BindStateProperty(this, property, changed, onlyWhenChanged); }
+        public IDisposable BindCollection<T>(ModelCollection<T> collection, Action<T> onAdd, Action<T> onRemove) { return Bindings.ViewBindings.BindCollection(this, collection, onAdd, onRemove); }
+        public IDisposable BindCommandExecuted<T>(Signal<T> signal, Action<T> executed) where T : ViewModelCommand { return Bindings.ViewBindings.BindCommandExecuted(this, signal, executed); }
+
         public virtual void Update() { }
         protected virtual void OnEnable() { }
         protected virtual void OnDisable() { }
@@ -112,7 +119,7 @@ namespace uFrame.MVVM.Bindings
 
         // Calls the handler with the current value, then on each set (or each change, when
         // onlyWhenChanged is set).
-        public static IDisposable BindProperty<T>(this ViewBase view, P<T> property, Action<T> changed, bool onlyWhenChanged = true)
+        public static IDisposable BindProperty<T>(ViewBase view, P<T> property, Action<T> changed, bool onlyWhenChanged = true)
         {
             changed(property.Value);
             var last = property.Value;
@@ -124,18 +131,18 @@ namespace uFrame.MVVM.Bindings
             })));
         }
 
-        public static IDisposable BindStateProperty<T>(this ViewBase view, StateMachine property, Action<T> changed, bool onlyWhenChanged = true) where T : State
+        public static IDisposable BindStateProperty<T>(ViewBase view, StateMachine property, Action<T> changed, bool onlyWhenChanged = true) where T : State
         {
             return BindProperty<State>(view, property, s => changed((T)s), onlyWhenChanged);
         }
 
-        public static IDisposable BindStateProperty(this ViewBase view, StateMachine property, Action<State> changed, bool onlyWhenChanged = true)
+        public static IDisposable BindStateProperty(ViewBase view, StateMachine property, Action<State> changed, bool onlyWhenChanged = true)
         {
             return BindProperty<State>(view, property, changed, onlyWhenChanged);
         }
 
         // Calls onAdd for the items already there, then onAdd and onRemove as items come and go.
-        public static IDisposable BindCollection<T>(this ViewBase view, ModelCollection<T> collection, Action<T> onAdd, Action<T> onRemove)
+        public static IDisposable BindCollection<T>(ViewBase view, ModelCollection<T> collection, Action<T> onAdd, Action<T> onRemove)
         {
             foreach (var item in collection.ToList()) onAdd(item);
             NotifyCollectionChangedEventHandler handler = (s, e) =>
@@ -148,12 +155,12 @@ namespace uFrame.MVVM.Bindings
         }
 
         // Calls the handler after the command's controller handler has run.
-        public static IDisposable BindCommandExecuted<T>(this ViewBase view, Signal<T> signal, Action<T> executed) where T : ViewModelCommand
+        public static IDisposable BindCommandExecuted<T>(ViewBase view, Signal<T> signal, Action<T> executed) where T : ViewModelCommand
         {
             return Keep(view, signal.Subscribe(new Observer<T>(executed)));
         }
 
-        public static T EnsureComponent<T>(GameObject gameObject) where T : Component
+        public static T EnsureComponent<T>(this GameObject gameObject) where T : Component
         {
             return gameObject.GetComponent<T>() ?? gameObject.AddComponent<T>();
         }

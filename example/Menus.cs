@@ -33,6 +33,7 @@ namespace Example
             guard.disableList.Add(buttons);
             TransitionButton(buttons, "Settings", MenuTransitionType.Add, "Settings");
             TransitionButton(buttons, "Credits", MenuTransitionType.Replace, "Credits");
+            TransitionButton(buttons, "Levels", MenuTransitionType.Add, "Levels");
             TransitionButton(buttons, "Race", MenuTransitionType.PopUp, "Confirm");
             var quit = TransitionButton(buttons, "Quit", MenuTransitionType.Close, null);
             quit.AddComponent<Button>().onClick.AddListener(quit.GetComponent<MenuTransitionView>().QuitGame);
@@ -52,6 +53,8 @@ namespace Example
             var credits = SubMenu<SubMenuView>(menu, "Credits", true);
             Sequence(credits, new Vector2(0, 300), "Title", "Names");
             TransitionButton(credits.gameObject, "Back", MenuTransitionType.Replace, "Main");
+
+            LevelMenu(menu);
 
             var tabs = SubMenu<SharedElementView>(menu, "Tabs", false);
             tabs.sharingMenus.AddRange(new[] { settings, credits });

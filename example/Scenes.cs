@@ -38,9 +38,10 @@ namespace Example
         static void Kernel()
         {
             var kernel = Make("Kernel", null, typeof(uFrameKernel));
-            Make("Systems", kernel.transform, typeof(GameCoreLoader), typeof(SettingsSystemLoader), typeof(MenuSystemLoader), typeof(InputSystemLoader), typeof(CameraSystemLoader));
+            Make("Systems", kernel.transform, typeof(GameCoreLoader), typeof(SettingsSystemLoader), typeof(MenuSystemLoader), typeof(InputSystemLoader), typeof(CameraSystemLoader), typeof(LevelSelectSystemLoader), typeof(ScoreSystemLoader));
             Make("Ads", kernel.transform, typeof(AdSystemLoader));
-            Make("Services", kernel.transform, typeof(ValueLoaderService), typeof(InputService), typeof(SettingsService), typeof(MenuService));
+            var services = Make("Services", kernel.transform, typeof(ValueLoaderService), typeof(LevelSelectService), typeof(ScoreService), typeof(StatService), typeof(InputService), typeof(SettingsService), typeof(MenuService));
+            services.GetComponent<ScoreService>().useLeaderboards = true;
             Make("SceneLoaders", kernel.transform, typeof(MenuSceneLoader));
             Make("MasterAudio", null, typeof(MasterAudio));
         }

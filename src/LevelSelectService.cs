@@ -126,7 +126,8 @@ namespace Draterex
         public void OpenLevel(string levelName)
         {
             var level = _levels.FirstOrDefault(lev => lev.Name == levelName);
-            OpenLevel(level);
+            if (level == null) Debug.LogWarning("No level named " + levelName);
+            else OpenLevel(level);
         }
 
         /// <summary>

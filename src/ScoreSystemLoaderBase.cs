@@ -35,8 +35,8 @@ namespace Draterex
         {
             // The manager must be registered before the controller so the controller's
             // dependencies can resolve.
-            this.RegisterViewModelManager(Container,new ViewModelManager<ScoreViewModel>());
-            this.RegisterController(Container,ScoreController);
+            Container.RegisterViewModelManager<ScoreViewModel>(new ViewModelManager<ScoreViewModel>());
+            Container.RegisterController<ScoreController>(ScoreController);
         }
     }
 }

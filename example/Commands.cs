@@ -34,6 +34,9 @@ namespace Example
                 case "down": Pointer(Find(w[1]), EventTriggerType.PointerDown); break;
                 case "up": Pointer(Find(w[1]), EventTriggerType.PointerUp); break;
                 case "key": Host.PressButton(w[1]); Host.Frame(); break;
+                case "trigger": Host.Trigger(Find(w[1]), Find(w[2])); break;
+                case "collide": Host.Collide(Find(w[1]), Find(w[2]), float.Parse(w[3], CultureInfo.InvariantCulture)); break;
+                case "move": Find(w[1]).transform.position = new Vector3(Num(w[2]), Num(w[3]), Num(w[4])); break;
                 case "quit": Application.Quit(); break;
                 default: Host.Out.WriteLine("unknown command " + w[0]); break;
             }
@@ -54,6 +57,8 @@ namespace Example
             var button = go.GetComponent<Button>();
             if (type == EventTriggerType.PointerClick && button != null && button.isActiveAndEnabled) button.onClick.Invoke();
         }
+
+        static float Num(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
         static string F(float v) { return v.ToString("0.##", CultureInfo.InvariantCulture); }
 

@@ -71,23 +71,6 @@ namespace Example
 
         // The race's menus: the HUD, the pause menu (back to the menu scene, restart) and the
         // results, restored from the HUD.
-        static void RaceMenus(GameObject race)
-        {
-            race.AddComponent<MenuScene>().Settings = new MenuSceneSettings { MenuStack = { "HUD" } };
-            Make("MenuManager", race.transform, typeof(MenuManagerView));
-            var guard = Loading(race);
-            var hud = SubMenu<GameHUDView>(race, "HUD", false);
-            Sequence(hud, new Vector2(0, -100), "Scores");
-            guard.disableList.Add(hud.transform.Find("Scores").gameObject);
-            var pause = SubMenu<MenuPauseView>(race, "Pause", false);
-            Sequence(pause, new Vector2(0, 300), "Panel");
-            TransitionButton(pause.gameObject, "Resume", MenuTransitionType.Replace, "Game");
-            TransitionButton(pause.gameObject, "Menu", MenuTransitionType.Replace, Menu).GetComponent<MenuTransitionView>().sceneTransition = true;
-            Make("Restart", pause.transform, typeof(EventTrigger), typeof(ReloadButtonView), typeof(ButtonSound));
-            var results = SubMenu<ResultScreenView>(race, "Results", false);
-            Sequence(results, new Vector2(0, 300), "Table");
-        }
-
         // The loading screen, shown from the scene's start until its menus are restored, and the
         // objects hidden meanwhile.
         static DisableDuringLoad Loading(GameObject scene)

@@ -1,6 +1,6 @@
 // Replacement for PathologicalGames' PoolManager: named pools (SpawnPool components in a scene,
 // registered under their poolName when they wake) that spawn copies of the prefabs the host gives
-// them and keep despawned instances, inactive, for reuse.
+// them, numbered by prefab (Girl1, Girl2), and keep despawned instances, inactive, for reuse.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -48,6 +48,7 @@ namespace PathologicalGames
             else
             {
                 instance = Instantiate(prefab, transform);
+                instance.name = prefab.name + (prefabOf.Values.Count(p => p == prefab) + 1);
                 prefabOf[instance] = prefab;
             }
             instance.SetParent(parent ?? transform, false);

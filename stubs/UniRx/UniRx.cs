@@ -60,7 +60,7 @@ namespace UniRx
                 long count = 0;
                 return EveryFrame(FrameCountType.Update, o =>
                 {
-                    while (Time.time + 1e-5f >= next) { o.OnNext(count++); next += (float)period.TotalSeconds; }
+                    if (Time.time + 1e-5f >= next) { o.OnNext(count++); next += (float)period.TotalSeconds; }
                     return true;
                 });
             });

@@ -17,17 +17,22 @@ namespace UnityEngine
         }
     }
 
-    public class ParticleSystem : Component
+    // Plays when enabled, for its duration.
+    public class ParticleSystem : MonoBehaviour
     {
+        public float duration = 1f;
         public bool isPlaying;
-        public void Play() { isPlaying = true; }
+        float startTime;
+        void OnEnable() { Play(); }
+        public void Play() { isPlaying = true; startTime = Time.time; }
         public void Stop() { isPlaying = false; }
+        bool Alive { get { return isPlaying && Time.time - startTime < duration; } }
         public bool IsAlive(bool withChildren)
         {
-            if (isPlaying) return true;
+            if (Alive) return true;
             if (withChildren)
                 foreach (var p in GetComponentsInChildren<ParticleSystem>(true))
-                    if (p.isPlaying) return true;
+                    if (p.Alive) return true;
             return false;
         }
     }

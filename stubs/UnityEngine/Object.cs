@@ -87,7 +87,13 @@ namespace UnityEngine
 
         static GameObject CopyTree(GameObject src, Transform parent, Dictionary<Object, Object> map, List<Component> pending)
         {
-            var go = new GameObject(src.name) { tag = src.tag, layer = src.layer };
+            var rect = src.transform as RectTransform;
+            var go = rect == null ? new GameObject(src.name) : new GameObject(src.name, typeof(RectTransform));
+            go.tag = src.tag;
+            go.layer = src.layer;
+            if (rect != null)
+                foreach (var f in typeof(RectTransform).GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
+                    f.SetValue(go.transform, f.GetValue(rect));
             go.SetActiveSilently(src.activeSelf);
             map[src] = go;
             map[src.transform] = go.transform;
@@ -99,7 +105,7 @@ namespace UnityEngine
             {
                 if (c is Transform) continue;
                 var copy = (Component)Activator.CreateInstance(c.GetType());
-                foreach (var f in SerializedFields(c.GetType())) f.SetValue(copy, f.GetValue(c));
+                foreach (var f in SerializedFields(c.GetType())) f.SetValue(copy, CopyValue(f.GetValue(c)));
                 if (c is Behaviour b) ((Behaviour)copy).SetEnabledSilently(b.enabled);
                 go.Attach(copy, false);
                 map[c] = copy;
@@ -108,6 +114,28 @@ namespace UnityEngine
             foreach (var child in src.transform.children.ToList())
                 CopyTree(child.gameObject, go.transform, map, pending);
             return go;
+        }
+
+        static readonly MethodInfo memberwiseClone = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
+
+        // Serialized values are copied as Unity copies them: arrays, lists and [Serializable]
+        // objects anew; references to engine objects as they are (remapped afterwards).
+        static object CopyValue(object v)
+        {
+            if (v == null || v is Object || v is string || v.GetType().IsValueType) return v;
+            if (v is Array a)
+            {
+                var copy = (Array)a.Clone();
+                for (int i = 0; i < copy.Length; i++) copy.SetValue(CopyValue(copy.GetValue(i)), i);
+                return copy;
+            }
+            if (v is IList l && v.GetType().IsGenericType)
+            {
+                var copy = (IList)Activator.CreateInstance(v.GetType());
+                foreach (var e in l) copy.Add(CopyValue(e));
+                return copy;
+            }
+            return v.GetType().IsSerializable ? memberwiseClone.Invoke(v, null) : v;
         }
 
         internal static IEnumerable<FieldInfo> SerializedFields(Type t)

@@ -187,18 +187,7 @@ namespace uFrame.MVVM
         // Creates a view model through the controller registered for its type.
         public static TViewModel CreateFor<TViewModel>(string identifier) where TViewModel : ViewModel
         {
-            return (TViewModel)CreateFor(typeof(TViewModel), identifier ?? Guid.NewGuid().ToString());
-        }
-
-        // A base type's controller initializes a view model of the type asked for.
-        public static ViewModel CreateFor(Type viewModelType, string identifier)
-        {
-            var controller = For(viewModelType);
-            var vm = controller.CreateEmpty();
-            if (!viewModelType.IsInstanceOfType(vm)) vm = (ViewModel)Activator.CreateInstance(viewModelType, controller.EventAggregator);
-            vm.Identifier = identifier;
-            controller.Initialize(vm);
-            return vm;
+            return (TViewModel)For(typeof(TViewModel)).Create(identifier ?? Guid.NewGuid().ToString());
         }
 
         // The controller of a view model type: XController for XViewModel, else that of a base type.

@@ -58,7 +58,7 @@ namespace uFrame.MVVM
             var vm = string.IsNullOrEmpty(id) ? null : uFrameKernel.Container.Resolve(ViewModelType, id) as ViewModel;
             if (vm == null)
             {
-                vm = Controller.CreateFor(ViewModelType, string.IsNullOrEmpty(id) ? Guid.NewGuid().ToString() : id);
+                vm = Controller.For(ViewModelType).Create(string.IsNullOrEmpty(id) ? Guid.NewGuid().ToString() : id);
                 InitializeViewModel(vm);
                 if (!string.IsNullOrEmpty(id)) uFrameKernel.Container.RegisterInstance(ViewModelType, vm, id, false);
             }

@@ -9,7 +9,7 @@ namespace Draterex.Tests
         {
             using (var play = new Play())
             {
-                play.Enter(Example.Scenes.Race);
+                play.ToRace();
                 Assert.Contains("text: FPS: 64", play.Run("frames 20", "show Race/HUDCanvas/FPS"));
                 Assert.Contains("Race/CameraRig active at (0.0, 45.0, -30.0)", play.Run("show Race/CameraRig"));
                 var shaken = play.Run("send Race/CameraRig/Shake ShakeCamera", "frames 2", "show Race/CameraRig/Shake");

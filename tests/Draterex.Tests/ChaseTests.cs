@@ -27,13 +27,13 @@ namespace Draterex.Tests
                 Assert.Equal(1, cycle);
 
                 manager.GetPoints(new Vector3(1, 2, 0), 50, Color.green, 30);
-                var popup = Find("Chase/UIDynamic/PointsPopup");
-                Assert.Contains("PointsPopup active at (1.0, 2.0, 0.0)", play.Run("show Chase/UIDynamic/PointsPopup"));
+                var popup = Find("Chase/UIDynamic/PointsPopup1");
+                Assert.Contains("PointsPopup1 active at (1.0, 2.0, 0.0)", play.Run("show Chase/UIDynamic/PointsPopup1"));
                 Assert.Equal(30, popup.GetComponentInChildren<Text>().fontSize);
-                Assert.Contains("PointsPopup inactive", play.Run("send Chase/UIDynamic/PointsPopup DespawnUI", "show Chase/UIPool/PointsPopup"));
+                Assert.Contains("PointsPopup1 inactive", play.Run("send Chase/UIDynamic/PointsPopup1 DespawnUI", "show Chase/UIPool/PointsPopup1"));
                 manager.GetPoints(Vector3.zero, 75, Color.green, 30);
-                Assert.Same(popup, Find("Chase/UIDynamic/PointsPopup"));
-                Assert.Contains("Text: 75", play.Run("show Chase/UIDynamic/PointsPopup"));
+                Assert.Same(popup, Find("Chase/UIDynamic/PointsPopup1"));
+                Assert.Contains("Text: 75", play.Run("show Chase/UIDynamic/PointsPopup1"));
 
                 manager.EndGame(Color.yellow, "Victory!");
                 Assert.Contains("Victory active at (0.0, 0.0, 0.0)\n  text: Victory!", play.Run("show Chase/UIDynamic/Victory"));

@@ -1,5 +1,7 @@
+using System.Linq;
 using Draterex;
-using uFrame.Kernel;
+using Invert.StateMachine;
+using UnityEngine;
 using Xunit;
 
 namespace Draterex.Tests
@@ -7,60 +9,65 @@ namespace Draterex.Tests
     public class GameCoreTests
     {
         [Fact]
-        public void KernelLoadsTheFirstMenuOpensAndTheGameCoreViewBinds()
+        public void KernelLoadsTheFirstMenuOpensAndItsViewsBind()
         {
             using (var play = new Play())
             {
-                Assert.Contains("Kernel loaded", play.Log);
+                Assert.Contains("Kernel loaded: 11 systems, 9 services", play.Log);
                 var menu = play.Run("frames 40", "show Menu/MenuManager", "show Menu/Main");
                 Assert.Contains("MenuStack = [SubMenuViewModel(Main)]", menu);
                 Assert.Contains("MenuFocus = SubMenuViewModel(Main)", menu);
                 Assert.Contains("State = MenuIdle", menu);
-                play.Enter(Example.Scenes.Race);
-                var shown = play.Run("show Race/GameCore");
-                Assert.Contains("GameCoreView: GameCoreViewModel(", shown);
-                Assert.Contains("GameState = GameSettingUp", shown);
-                Assert.Contains("Paused = False", shown);
             }
         }
 
         [Fact]
-        public void GameStateFollowsTheCommandsAndIgnoresTriggersWithoutTransition()
+        public void GameStateMachineFollowsItsTriggersAndIgnoresTriggersWithoutTransition()
+        {
+            var machine = new GameStateMachine();
+            void Fire(StateMachineTrigger trigger, string expected) { trigger.OnNext(true); Assert.Equal(expected, machine.Value.Name); }
+            Assert.Equal("GameSettingUp", machine.Value.Name);
+            Fire(machine.GameStart, "GameSettingUp");
+            Fire(machine.GameSetup, "GameReady");
+            Fire(machine.GameExit, "GameSettingUp");
+            Fire(machine.GameSetup, "GameReady");
+            Fire(machine.GameStart, "GameOngoing");
+            Fire(machine.GameSetup, "GameOngoing");
+            Fire(machine.GameFinish, "GameOver");
+            Fire(machine.GameFinish, "GameOver");
+            Fire(machine.GameReset, "GameSettingUp");
+        }
+
+        [Fact]
+        public void ThePauseMenuPausesTheRaceAndResumeUnpausesIt()
         {
             using (var play = new Play())
             {
-                play.Enter(Example.Scenes.Race);
-                Assert.Contains("GameState = GameSettingUp", play.Run("send Race/GameCore ExecuteStartGame", "show Race/GameCore"));
-                Assert.Contains("GameState = GameReady", play.Run("send Race/GameCore ExecuteSetupGame", "show Race/GameCore"));
-                Assert.Contains("GameState = GameOngoing", play.Run("send Race/GameCore ExecuteStartGame", "show Race/GameCore"));
-                Assert.Contains("GameState = GameOngoing", play.Run("send Race/GameCore ExecuteSetupGame", "show Race/GameCore"));
-                Assert.Contains("GameState = GameOver", play.Run("send Race/GameCore ExecuteFinishGame", "show Race/GameCore"));
-                Assert.Contains("GameState = GameSettingUp", play.Run("send Race/GameCore ExecuteReloadGame", "show Race/GameCore"));
-                play.Run("send Race/GameCore ExecuteSetupGame", "send Race/GameCore ExecuteStartGame");
-                Assert.Contains("GameState = GameSettingUp", play.Run("send Race/GameCore ExecuteExitGame", "show Race/GameCore"));
+                play.StartRace();
+                var paused = play.Run("key Cancel", "frames 60", "show Race/GameCore");
+                Assert.Contains("Paused = True", paused);
+                Assert.Contains("MasterAudio: bus Game paused", paused);
+                Assert.Equal(0f, Time.timeScale);
+                var resumed = play.Run("click Race/Pause/Resume", "frames 60", "show Race/GameCore");
+                Assert.Contains("Paused = False", resumed);
+                Assert.Equal(1f, Time.timeScale);
             }
         }
 
         [Fact]
-        public void PauseAndUnpauseSetPaused()
+        public void LeavingTheRaceForTheMenuExitsTheGame()
         {
             using (var play = new Play())
             {
-                play.Enter(Example.Scenes.Race);
-                Assert.Contains("Paused = True", play.Run("send Race/GameCore ExecutePauseGame", "show Race/GameCore"));
-                Assert.Contains("Paused = False", play.Run("send Race/GameCore ExecuteUnpauseGame", "show Race/GameCore"));
-            }
-        }
-
-        [Fact]
-        public void ASceneChangeExitsTheRunningGame()
-        {
-            using (var play = new Play())
-            {
-                play.Enter(Example.Scenes.Race);
-                play.Run("send Race/GameCore ExecuteSetupGame", "send Race/GameCore ExecuteStartGame");
-                uFrameKernel.EventAggregator.Publish(new ExitGameCommand());
-                Assert.Contains("GameState = GameSettingUp", play.Run("show Race/GameCore"));
+                play.StartRace();
+                var core = Object.FindObjectOfType<PRallyGameCoreView>().PRallyGameCore;
+                var left = play.Run("key Cancel", "frames 60", "click Race/Pause/Menu", "frames 120");
+                Assert.Contains("Scene unloaded: RaceScene", left);
+                Assert.Contains("MasterAudio: everything stopped", left);
+                Assert.IsType<GameSettingUp>(core.GameState);
+                Assert.Empty(core.Competitors);
+                Assert.Empty(core.Scores);
+                Assert.Contains("MenuStack = [SubMenuViewModel(Main)]", play.Run("show Menu/MenuManager"));
             }
         }
     }

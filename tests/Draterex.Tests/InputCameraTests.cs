@@ -27,7 +27,7 @@ namespace Draterex.Tests
         {
             using (var play = new Play())
             {
-                play.Enter(Example.Scenes.Race);
+                play.ToRace();
                 var shown = play.Run("axis Horizontal 1", "frames 1", "show Input");
                 Assert.Contains("InputViewModel(Horizontal)\n    Value = 1\n    Active = True", shown.Replace("\r", ""));
                 Assert.Equal(1f, Service.GetInput("Player1", "Horizontal"));
@@ -48,7 +48,7 @@ namespace Draterex.Tests
         {
             using (var play = new Play())
             {
-                play.Enter(Example.Scenes.Race);
+                play.ToRace();
                 var buttons = Model("HorizontalButtons");
                 int activations = 0;
                 buttons.ActivateInput.Subscribe(_ => activations++);
@@ -94,7 +94,7 @@ namespace Draterex.Tests
         {
             using (var play = new Play())
             {
-                play.Enter(Example.Scenes.Race);
+                play.ToRace();
                 var camera = Host.Find("Race/CameraRig").GetComponent<TrackingCameraView>();
                 var target = Host.Find("Race/CameraTarget").GetComponent<WorldObjectView>().WorldObject;
                 camera.TrackingCamera.ExecuteCameraTrack(target);

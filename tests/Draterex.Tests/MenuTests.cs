@@ -27,10 +27,17 @@ namespace Draterex.Tests
             return shown.Split('\n').First(l => l.Contains("MenuStack =")).Trim();
         }
 
-        // Through the menu's pop-up and its scene button into the race, whose HUD opens.
+        // Through the menu's pop-up and its scene button into the race, whose pre-race menu opens.
         static void GoToRace(Play play)
         {
             play.Run("click Menu/Main/Buttons/Race", Wait, "click Menu/Confirm/Go", "frames 90");
+        }
+
+        // Into the race and on, past its start button and intro, to its HUD.
+        static void RaceOn(Play play)
+        {
+            GoToRace(play);
+            play.Run("click Race/PreRace/Start", "frames 320");
         }
 
         [Fact]
@@ -87,7 +94,7 @@ namespace Draterex.Tests
                 Assert.Equal("MenuStack = [SubMenuViewModel(Main)]", Stack(play));
                 Assert.Contains("State = MenuIdle", play.Run("show Menu/Main"));
 
-                GoToRace(play);
+                RaceOn(play);
                 var paused = play.Run("key Cancel", Wait, "show Race/MenuManager");
                 Assert.Contains("MenuActive = True", paused);
                 Assert.Contains("MenuStack = [MenuPauseViewModel(Pause)]", paused);
@@ -107,10 +114,10 @@ namespace Draterex.Tests
                 Assert.Contains("MenuStack = []", leaving);
                 Assert.Contains("MenuFocus = null", leaving);
                 Assert.Contains("State = MenuPrimed", leaving);
-                var loaded = play.Run("frames 90", "show Race/MenuManager", "show Race/HUD");
+                var loaded = play.Run("frames 90", "show Race/MenuManager", "show Race/PreRace");
                 Assert.True(loaded.IndexOf("Scene unloaded: MenuScene") < loaded.IndexOf("Scene loaded: RaceScene"));
                 Assert.Contains("CurrentScene = RaceScene", loaded);
-                Assert.Contains("MenuStack = [GameHUDViewModel(HUD)]", loaded);
+                Assert.Contains("MenuStack = [SubMenuViewModel(PreRace)]", loaded);
                 Assert.Contains("State = MenuIdle", loaded);
                 Assert.Null(UnityEngine.Host.Find("Menu"));
             }
@@ -128,7 +135,7 @@ namespace Draterex.Tests
                 Assert.Contains("Menu/Main/Buttons inactive", play.Run("show Menu/Main/Buttons"));
                 play.Run("frames 40");
                 Assert.Contains("Race/Loading inactive", play.Run("show Race/Loading"));
-                Assert.Contains("Race/HUD/Scores active", play.Run("show Race/HUD/Scores"));
+                Assert.Contains("Race/PreRace/Start active", play.Run("show Race/PreRace/Start"));
             }
         }
 
@@ -169,7 +176,7 @@ namespace Draterex.Tests
         {
             using (var play = Start())
             {
-                GoToRace(play);
+                RaceOn(play);
                 play.Run("key Cancel", Wait, "click Race/Pause/Menu", "frames 30");
                 Assert.Contains("State = MenuAnimateOpen", play.Run("show Menu/Main"));
                 Assert.Contains("TransitionInProgress = True", play.Run("click Menu/Main/Buttons/Credits", "show Menu/MenuManager"));
@@ -185,9 +192,8 @@ namespace Draterex.Tests
         {
             using (var play = Start())
             {
-                GoToRace(play);
-                play.Run("key Cancel", Wait, "send Race/GameCore ExecuteSetupGame", "send Race/GameCore ExecuteStartGame");
-                Assert.Contains("GameState = GameOngoing", play.Run("show Race/GameCore"));
+                RaceOn(play);
+                Assert.Contains("GameState = GameOngoing", play.Run("key Cancel", Wait, "show Race/GameCore"));
                 Assert.Contains("GameState = GameSettingUp", play.Run("click Race/Pause/Restart", "show Race/GameCore"));
             }
         }

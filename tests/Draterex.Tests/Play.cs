@@ -31,11 +31,18 @@ namespace Draterex.Tests
 
         public string Log { get { return output.ToString(); } }
 
-        // Loads a scene beside the menu, as a scene change would, and runs a frame.
-        public string Enter(string scene)
+        // From the start through the main menu's race pop-up and its scene button into the race,
+        // whose pre-race menu opens.
+        public string ToRace()
         {
-            UnityEngine.SceneManagement.SceneManager.LoadScene(scene, UnityEngine.SceneManagement.LoadSceneMode.Additive);
-            return Run("frames 2");
+            return Run("frames 60", "click Menu/Main/Buttons/Race", "frames 60", "click Menu/Confirm/Go", "frames 90");
+        }
+
+        // Into the race, then its start button: the cars and the girl are spawned, the intro's
+        // pan-zoom runs and the race is on.
+        public string StartRace()
+        {
+            return ToRace() + Run("click Race/PreRace/Start", "frames 320");
         }
 
         public void Dispose()

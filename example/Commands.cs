@@ -9,6 +9,7 @@ using uFrame.Kernel;
 using UnityEngine.EventSystems;
 using UnityStandardAssets.ImageEffects;
 using uFrame.MVVM;
+using ParticlePlayground;
 
 namespace Example
 {
@@ -92,6 +93,12 @@ namespace Example
                 else if (c is Slider s) Host.Out.WriteLine("  slider: " + F(s.value));
                 else if (c is CanvasGroup g) Host.Out.WriteLine("  alpha: " + F(g.alpha));
                 else if (c is BlurOptimized b) Host.Out.WriteLine("  blur: " + (b.enabled ? "on" : "off") + " size " + F(b.blurSize));
+                else if (c is Rigidbody body) Host.Out.WriteLine("  body: velocity " + body.velocity + " mass " + F(body.mass));
+                else if (c is VehicleParent v) Host.Out.WriteLine("  vehicle: ignition " + (v.engine.ignition ? "on" : "off") + " accel " + F(v.accelInput) + " brake " + F(v.brakeInput) + " steer " + F(v.steerInput));
+                else if (c is PlaygroundParticlesC pc) Host.Out.WriteLine("  particles: emit " + (pc.emit ? "on" : "off") + ", emitted " + pc.emitted);
+                else if (c is ParticleSystem ps) Host.Out.WriteLine("  particle system: " + (ps.IsAlive(false) ? "alive" : "done"));
+                else if (c is GearboxTransmission gb) Host.Out.WriteLine("  gears: " + string.Join(", ", gb.gears.Select(g => F(g.ratio) + "/" + F(g.maxRPM))));
+                else if (c is MeshRenderer m) Host.Out.WriteLine("  material: " + m.material.name);
             }
             foreach (var view in go.GetComponents<ViewBase>())
             {

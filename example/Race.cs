@@ -50,24 +50,27 @@ namespace Example
             return points;
         }
 
-        // The race camera: follows its target from above (or, while tracking, the tracking camera's
-        // target), fits the screen orientation, shakes on demand; the intro's pan-zoom camera;
-        // the FPS text and the left/right steering buttons sit on the HUD canvas.
+        // The race camera rig: it follows the tracking camera's target while tracking, and its
+        // pan-zoom camera flies the intro; an overview camera follows its target from above, fits
+        // the screen orientation and shakes on demand; the FPS text and the left/right steering
+        // buttons sit on the HUD canvas.
         static void CameraRig(GameObject race)
         {
-            var target = Make("CameraTarget", race.transform, typeof(WorldObjectView));
             var rig = Make("CameraRig", race.transform);
-            var follow = rig.AddComponent<CameraFollow>();
+            rig.transform.position = new Vector3(0, 45, -30);
+            rig.AddComponent<TrackingCameraView>()._followOffset = new Vector3(0, 45, -30);
+            var zoom = Make("ZoomPan", rig.transform, typeof(Camera)).AddComponent<CameraZoomPan>();
+            zoom.waitTime = 0.5f;
+            zoom.tweenTime = 1f;
+            var target = Make("CameraTarget", race.transform, typeof(WorldObjectView));
+            var overview = Make("Overview", race.transform);
+            var follow = overview.AddComponent<CameraFollow>();
             follow.target = target.transform;
             follow.height = 45;
             follow.distance = 30;
-            rig.AddComponent<TrackingCameraView>()._followOffset = new Vector3(0, 45, -30);
-            var shake = Make("Shake", rig.transform, typeof(CameraShake));
+            var shake = Make("Shake", overview.transform, typeof(CameraShake));
             var cam = Make("Camera", shake.transform, typeof(CameraOrientation));
             cam.GetComponent<CameraOrientation>().cameraZoom = 30f;
-            var zoom = Make("ZoomPan", rig.transform, typeof(Camera)).AddComponent<CameraZoomPan>();
-            zoom.waitTime = 1f;
-            zoom.tweenTime = 1f;
             var canvas = Make("HUDCanvas", race.transform, typeof(Canvas));
             Make("FPS", canvas.transform, typeof(FPSShow));
             foreach (var side in new[] { "Left", "Right" })

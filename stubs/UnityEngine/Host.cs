@@ -194,13 +194,13 @@ namespace UnityEngine
             return null;
         }
 
-        // Sends a message to a component's method, as a Button's OnClick or an animation event does.
+        // Calls the method on the first of the object's components that has it, as a Button's
+        // OnClick or an animation event does.
         public static bool Send(GameObject go, string method, object arg = null)
         {
-            bool found = false;
             foreach (var mb in go.GetComponents<MonoBehaviour>())
-                found |= Call(mb, method, arg);
-            return found;
+                if (Call(mb, method, arg)) return true;
+            return false;
         }
 
         public static string PathOf(Transform t) { return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name; }

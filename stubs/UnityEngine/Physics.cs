@@ -113,8 +113,8 @@ namespace UnityEngine
             if (direction == Vector3.zero) direction = Vector3.forward;
             foreach (var message in new[] { "OnCollisionEnter", "OnCollisionStay" })
             {
-                foreach (var r in Receivers(a)) Send(r, message, new Collision { gameObject = b, relativeVelocity = direction * speed });
-                foreach (var r in Receivers(b)) Send(r, message, new Collision { gameObject = a, relativeVelocity = -direction * speed });
+                foreach (var r in Receivers(a)) r.SendMessage(message, new Collision { gameObject = b, relativeVelocity = direction * speed }, SendMessageOptions.DontRequireReceiver);
+                foreach (var r in Receivers(b)) r.SendMessage(message, new Collision { gameObject = a, relativeVelocity = -direction * speed }, SendMessageOptions.DontRequireReceiver);
             }
         }
 
@@ -123,8 +123,8 @@ namespace UnityEngine
         {
             var ca = a.GetComponent<Collider>() ?? a.AddComponent<Collider>();
             var cb = b.GetComponent<Collider>() ?? b.AddComponent<Collider>();
-            foreach (var r in Receivers(a)) Send(r, "OnTriggerEnter", cb);
-            foreach (var r in Receivers(b)) Send(r, "OnTriggerEnter", ca);
+            foreach (var r in Receivers(a)) r.SendMessage("OnTriggerEnter", cb, SendMessageOptions.DontRequireReceiver);
+            foreach (var r in Receivers(b)) r.SendMessage("OnTriggerEnter", ca, SendMessageOptions.DontRequireReceiver);
         }
     }
 }

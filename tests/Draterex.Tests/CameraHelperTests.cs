@@ -11,10 +11,10 @@ namespace Draterex.Tests
             {
                 play.ToRace();
                 Assert.Contains("text: FPS: 64", play.Run("frames 20", "show Race/HUDCanvas/FPS"));
-                Assert.Contains("Race/CameraRig active at (0.0, 45.0, -30.0)", play.Run("show Race/CameraRig"));
-                var shaken = play.Run("send Race/CameraRig/Shake ShakeCamera", "frames 2", "show Race/CameraRig/Shake");
+                Assert.Contains("Race/Overview active at (0.0, 45.0, -30.0)", play.Run("show Race/Overview"));
+                var shaken = play.Run("send Race/Overview/Shake ShakeCamera", "frames 2", "show Race/Overview/Shake");
                 Assert.DoesNotContain("at (0.0, 45.0, -30.0)", shaken);
-                Assert.Contains("at (0.0, 45.0, -30.0)", play.Run("frames 200", "show Race/CameraRig/Shake"));
+                Assert.Contains("at (0.0, 45.0, -30.0)", play.Run("frames 200", "show Race/Overview/Shake"));
             }
         }
     }

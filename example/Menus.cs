@@ -22,6 +22,7 @@ namespace Example
             blur.MenuNames.Add("Confirm");
             Make("MenuManager", menu.transform, typeof(MenuManagerView));
             Make("Audio", menu.transform, typeof(AudioSettingsView));
+            Make("FPS", menu.transform, typeof(FPSShow));
             var guard = Loading(menu);
 
             var main = SubMenu<SubMenuView>(menu, "Main", false);

@@ -22,7 +22,6 @@ namespace UnityEngine
         static readonly List<Timed> timers = new List<Timed>();
         static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
         static readonly List<Func<bool>> updateTicks = new List<Func<bool>>(), fixedTicks = new List<Func<bool>>();
-        public static event Action BeforeUpdate, AfterUpdate;
 
         // Hooks for frame-driven code outside MonoBehaviours (UniRx's sources): called after each
         // Update, or each fixed step, until they return false.
@@ -32,7 +31,7 @@ namespace UnityEngine
 
         class Timed
         {
-            public float due; public bool scaled; public Action action; public object owner; public string name;
+            public float due; public bool scaled; public Action action; public object owner;
         }
 
         // Clears every object, timer and input of an earlier run (tests start each game anew).
@@ -42,11 +41,10 @@ namespace UnityEngine
             GameObject.All.Clear();
             behaviours.Clear(); timers.Clear(); updateTicks.Clear(); fixedTicks.Clear();
             Input.axes.Clear(); Input.buttonsDown.Clear(); Input.touches.Clear();
-            Time.time = 0; Time.realtimeSinceStartup = 0; Time.frameCount = 0; Time.timeScale = 1f;
+            Time.time = 0; Time.realtimeSinceStartup = 0; Time.timeScale = 1f;
             LevelLoadTime = 0; fixedAccumulator = 0; QuitRequested = false;
             Random.InitState(1);
             SceneManagement.SceneManager.Reset();
-            BeforeUpdate = AfterUpdate = null;
         }
 
         internal static void Register(MonoBehaviour mb) { behaviours.Add(mb); }
@@ -85,13 +83,11 @@ namespace UnityEngine
             return true;
         }
 
-        internal static void Schedule(float delay, bool scaled, Action action, object owner = null, string name = null)
+        internal static void Schedule(float delay, bool scaled, Action action, object owner = null)
         {
-            timers.Add(new Timed { due = (scaled ? Time.time : Time.realtimeSinceStartup) + delay, scaled = scaled, action = action, owner = owner, name = name });
+            timers.Add(new Timed { due = (scaled ? Time.time : Time.realtimeSinceStartup) + delay, scaled = scaled, action = action, owner = owner });
             if (delay <= 0 && !scaled) RunDue();
         }
-        internal static void Cancel(object owner, string name) { timers.RemoveAll(t => t.owner == owner && (name == null || t.name == name)); }
-        internal static bool IsScheduled(object owner, string name) { return timers.Any(t => t.owner == owner && t.name == name); }
 
         static void RunDue()
         {
@@ -148,7 +144,6 @@ namespace UnityEngine
         // One frame of the player loop: Start, FixedUpdate, Update, coroutines, Invoke, LateUpdate.
         public static void Frame()
         {
-            Time.frameCount++;
             Time.realtimeSinceStartup += FrameLength;
             SceneManagement.SceneManager.RunPending();
             RunStarts();
@@ -162,7 +157,6 @@ namespace UnityEngine
             }
             InFixedStep = false;
             Time.time += FrameLength * Time.timeScale;
-            BeforeUpdate?.Invoke();
             RunStarts();
             foreach (var b in Live()) if (b.started && !b.destroyed && b.isActiveAndEnabled) Call(b, "Update");
             Tick(updateTicks);
@@ -171,7 +165,6 @@ namespace UnityEngine
                     if (!co.done && Ready(co)) Step(co);
             RunDue();
             foreach (var b in Live()) if (b.started && !b.destroyed && b.isActiveAndEnabled) Call(b, "LateUpdate");
-            AfterUpdate?.Invoke();
             Input.buttonsDown.Clear();
         }
 

@@ -222,8 +222,7 @@ namespace UnityEngine
                 return transform;
             }
             foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (var rt in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-                    if (rt != null && GetComponent(rt) == null) AddComponent(rt);
+                if (GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
             var c = (Component)Activator.CreateInstance(type);
             Attach(c, true);
             return c;
@@ -379,7 +378,6 @@ namespace UnityEngine
     {
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal MonoBehaviour owner;
-        internal string methodName;
         internal bool done;
         internal object waitingFor;
     }
@@ -399,33 +397,23 @@ namespace UnityEngine
         internal void RunEnable() { Host.Call(this, "OnEnable"); }
         internal void RunDisable() { Host.Call(this, "OnDisable"); }
 
-        public Coroutine StartCoroutine(IEnumerator routine) { return StartCoroutine(routine, null); }
         public Coroutine StartCoroutine(string methodName)
         {
             var m = Host.Find(GetType(), methodName, 0);
-            return StartCoroutine((IEnumerator)m.Invoke(this, null), methodName);
+            return StartCoroutine((IEnumerator)m.Invoke(this, null));
         }
-        Coroutine StartCoroutine(IEnumerator routine, string methodName)
+        public Coroutine StartCoroutine(IEnumerator routine)
         {
-            var co = new Coroutine { owner = this, methodName = methodName };
+            var co = new Coroutine { owner = this };
             co.stack.Push(routine);
             coroutines.Add(co);
             Host.Step(co);
             return co;
         }
-        public void StopCoroutine(string methodName) { foreach (var c in coroutines.Where(c => c.methodName == methodName).ToList()) Stop(c); }
-        public void StopCoroutine(Coroutine routine) { if (routine != null) Stop(routine); }
         public void StopAllCoroutines() { foreach (var c in coroutines.ToList()) Stop(c); }
         void Stop(Coroutine c) { c.done = true; coroutines.Remove(c); }
 
-        public void Invoke(string methodName, float time) { Host.Schedule(time, true, () => Host.Call(this, methodName), this, methodName); }
-        public void InvokeRepeating(string methodName, float time, float repeatRate)
-        {
-            Host.Schedule(time, true, () => { Host.Call(this, methodName); InvokeRepeating(methodName, repeatRate, repeatRate); }, this, methodName);
-        }
-        public void CancelInvoke() { Host.Cancel(this, null); }
-        public void CancelInvoke(string methodName) { Host.Cancel(this, methodName); }
-        public bool IsInvoking(string methodName) { return Host.IsScheduled(this, methodName); }
+        public void Invoke(string methodName, float time) { Host.Schedule(time, true, () => Host.Call(this, methodName), this); }
 
         public static void print(object message) { Debug.Log(message); }
     }

@@ -11,7 +11,6 @@ namespace UnityEngine
         public Vector3 velocity;
         public float mass = 1f;
         public bool useGravity = true;
-        public bool isKinematic;
         public bool IsSleeping { get; private set; }
 
         public void AddForce(Vector3 force, ForceMode mode)
@@ -37,8 +36,6 @@ namespace UnityEngine
     public class WheelCollider : Collider
     {
         public float mass = 20f;
-        public float radius = 0.5f;
-        public float suspensionDistance = 0.3f;
     }
 
     public class Collision

@@ -16,18 +16,12 @@ namespace UnityEngine
         public static float fixedDeltaTime = 1f / 64;
         public static float timeScale = 1f;
         public static float realtimeSinceStartup { get; internal set; }
-        public static float unscaledTime { get { return realtimeSinceStartup; } }
         public static float timeSinceLevelLoad { get { return time - Host.LevelLoadTime; } }
-        public static int frameCount { get; internal set; }
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
-        public Vector2 deltaPosition;
-        public TouchPhase phase;
     }
 
     public static class Input
@@ -36,14 +30,10 @@ namespace UnityEngine
         internal static readonly HashSet<string> buttonsDown = new HashSet<string>();
         internal static readonly List<Touch> touches = new List<Touch>();
         public static float GetAxis(string axisName) { float v; return axes.TryGetValue(axisName, out v) ? v : 0f; }
-        public static float GetAxisRaw(string axisName) { return GetAxis(axisName); }
         public static bool GetButtonDown(string buttonName) { return buttonsDown.Contains(buttonName); }
-        public static bool GetKeyDown(string name) { return buttonsDown.Contains(name); }
         public static int touchCount { get { return touches.Count; } }
         public static Touch GetTouch(int index) { return touches[index]; }
     }
-
-    public enum LogType { Error, Assert, Warning, Log, Exception }
 
     public static class Debug
     {
@@ -52,22 +42,14 @@ namespace UnityEngine
         public static void LogWarning(object message) { Host.Out.WriteLine("Warning: " + message); }
         public static void LogError(object message) { Host.Out.WriteLine("Error: " + message); }
         public static void LogException(Exception e) { Host.Out.WriteLine("Exception: " + e); }
-        public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
-        public static void DrawRay(Vector3 a, Vector3 d, Color c) { }
     }
-
-    public enum RuntimePlatform { Android, IPhonePlayer, WindowsPlayer, LinuxPlayer }
 
     public static class Application
     {
         public static string persistentDataPath = "save";
-        public static bool isPlaying { get { return true; } }
-        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
-        public static bool isMobilePlatform { get { return false; } }
         public static void Quit() { Host.QuitRequested = true; Debug.Log("Application.Quit"); }
         public static void LoadLevel(string name) { SceneManagement.SceneManager.LoadScene(name); }
         public static void LoadLevel(int index) { SceneManagement.SceneManager.LoadScene(index); }
-        public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
     }
 
     public class TextAsset : Object
@@ -78,7 +60,6 @@ namespace UnityEngine
     }
 
     public class Material : Object { }
-    public class Sprite : Object { }
 
     public static class Resources
     {
@@ -112,8 +93,6 @@ namespace UnityEngine
         internal readonly float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
 
     [Serializable]
     public class AnimationCurve
@@ -137,15 +116,13 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)] public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
     [AttributeUsage(AttributeTargets.Field)] public class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
     [AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-    [AttributeUsage(AttributeTargets.Field)] public class SpaceAttribute : Attribute { public SpaceAttribute(float height = 8) { } }
     [AttributeUsage(AttributeTargets.Method)] public class ContextMenu : Attribute { public ContextMenu(string itemName) { } }
     [AttributeUsage(AttributeTargets.Class)] public class ExecuteInEditMode : Attribute { }
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public class RequireComponent : Attribute
     {
-        public Type m_Type0, m_Type1, m_Type2;
+        public Type m_Type0;
         public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-        public RequireComponent(Type requiredComponent, Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
     }
 }
 

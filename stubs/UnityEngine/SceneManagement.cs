@@ -14,12 +14,6 @@ namespace UnityEngine.SceneManagement
         internal Scene(string name) { _name = name; }
         public string name { get { return _name; } }
         public bool isLoaded { get { return _name != null && SceneManager.loaded.Contains(_name); } }
-        public int buildIndex { get { return SceneManager.order.IndexOf(_name); } }
-        public GameObject[] GetRootGameObjects()
-        {
-            var n = _name;
-            return GameObject.All.Where(g => g.transform.parent == null && g.sceneName == n).ToArray();
-        }
     }
 
     public static class SceneManager
@@ -32,11 +26,9 @@ namespace UnityEngine.SceneManagement
         internal static string LoadingSceneName;
         internal static bool Building;
 
-        public static event Action<Scene, LoadSceneMode> sceneLoaded;
-
         internal static void Reset()
         {
-            order.Clear(); loaded.Clear(); pending.Clear(); active = null; LoadingSceneName = null; sceneLoaded = null;
+            order.Clear(); loaded.Clear(); pending.Clear(); active = null; LoadingSceneName = null;
         }
 
         // Host hook: the code that builds the scene's objects, as the scene file would hold them.
@@ -46,7 +38,6 @@ namespace UnityEngine.SceneManagement
             builders[name] = build;
         }
 
-        public static int sceneCount { get { return loaded.Count; } }
         public static Scene GetActiveScene() { return new Scene(active); }
         public static bool SetActiveScene(Scene scene)
         {
@@ -92,7 +83,6 @@ namespace UnityEngine.SceneManagement
                 foreach (var c in go.components.ToList())
                     go.Awaken(c);
             Debug.Log("Scene loaded: " + name);
-            sceneLoaded?.Invoke(new Scene(name), mode);
         }
 
         public static bool UnloadScene(string name)

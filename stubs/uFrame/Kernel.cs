@@ -23,8 +23,6 @@ namespace uFrame.Kernel
         public void Publish<TEvent>(TEvent evt) { events.OnNext(evt); }
     }
 
-    public class KernelLoadedEvent { public uFrameKernel Kernel; }
-
     // The kernel scene's root: loads every SystemLoader on it or under it, then sets up every
     // service, then tells services, components and views that the kernel is loaded.
     public class uFrameKernel : MonoBehaviour
@@ -74,7 +72,6 @@ namespace uFrame.Kernel
             SceneLoaders.Listen(this);
             IsKernelLoaded = true;
             Debug.Log("Kernel loaded: " + SystemLoaders.Count + " systems, " + Services.Count + " services");
-            EventAggregator.Publish(new KernelLoadedEvent { Kernel = this });
         }
 
         readonly List<IDisposable> subscriptions = new List<IDisposable>();

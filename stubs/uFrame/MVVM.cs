@@ -31,13 +31,12 @@ namespace uFrame.MVVM
         public ViewModel Owner { get; set; }
         public string PropertyName { get; set; }
         public object ObjectValue { get { return _value; } }
-        public T LastValue { get; private set; }
 
         // Every set tells the subscribers, whether or not the value differs.
         public virtual T Value
         {
             get { return _value; }
-            set { LastValue = _value; _value = value; changes.OnNext(value); }
+            set { _value = value; changes.OnNext(value); }
         }
 
         public void OnNext(T value) { Value = value; }
@@ -90,20 +89,14 @@ namespace uFrame.MVVM
     {
         public ViewModelPropertyInfo(IObservableProperty property, bool isElementProperty, bool isCollectionProperty, bool isEnum, bool isComputed = false)
         {
-            Property = property; IsElementProperty = isElementProperty; IsCollectionProperty = isCollectionProperty; IsEnum = isEnum; IsComputed = isComputed;
+            Property = property;
         }
         public IObservableProperty Property { get; private set; }
-        public bool IsElementProperty { get; private set; }
-        public bool IsCollectionProperty { get; private set; }
-        public bool IsEnum { get; private set; }
-        public bool IsComputed { get; private set; }
     }
 
     public class ViewModelCommandInfo
     {
-        public ViewModelCommandInfo(string name, ISignal signal) { Name = name; Signal = signal; }
-        public string Name { get; private set; }
-        public ISignal Signal { get; private set; }
+        public ViewModelCommandInfo(string name, ISignal signal) { }
         public Type ParameterType { get; set; }
     }
 
@@ -129,12 +122,6 @@ namespace uFrame.MVVM
         {
             var list = new List<ViewModelPropertyInfo>();
             FillProperties(list);
-            return list;
-        }
-        public List<ViewModelCommandInfo> GetViewModelCommands()
-        {
-            var list = new List<ViewModelCommandInfo>();
-            FillCommands(list);
             return list;
         }
 

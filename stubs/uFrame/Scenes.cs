@@ -25,12 +25,6 @@ namespace uFrame.Kernel
         public string SceneName { get; set; }
     }
 
-    public class SceneLoaderEvent
-    {
-        public Scene SceneRoot { get; set; }
-        public bool Loaded { get; set; }
-    }
-
     // The root component of a game scene.
     public class Scene : uFrameComponent
     {
@@ -104,15 +98,14 @@ namespace uFrame.Kernel
                 if (settings != null) scene._SettingsObject = settings;
             }
             var loader = For(scene);
-            if (loader != null) uFrameKernel.Instance.StartCoroutine(LoadThenTell(loader, scene));
+            if (loader != null) uFrameKernel.Instance.StartCoroutine(AfterStarts(loader, scene));
         }
 
         // Goes on after this frame's Starts, once the scene's views have bound, and runs the loader.
-        static IEnumerator LoadThenTell(ISceneLoader loader, Scene scene)
+        static IEnumerator AfterStarts(ISceneLoader loader, Scene scene)
         {
             yield return null;
             yield return loader.Load(scene, null);
-            uFrameKernel.EventAggregator.Publish(new SceneLoaderEvent { SceneRoot = scene, Loaded = true });
         }
     }
 }

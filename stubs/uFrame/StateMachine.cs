@@ -41,8 +41,6 @@ namespace Invert.StateMachine
         }
 
         public void Transition(StateTransition transition) { StateMachine.Transition(transition); }
-        public virtual void OnEnter(State previous) { }
-        public virtual void OnExit(State next) { }
         public override string ToString() { return Name; }
     }
 
@@ -57,21 +55,8 @@ namespace Invert.StateMachine
         public List<State> States { get; } = new List<State>();
         public List<StateTransition> Transitions { get; } = new List<StateTransition>();
         public virtual State StartState { get { return null; } }
-        public State CurrentState { get { return Value; } }
 
         public virtual void Compose(List<State> states) { }
-
-        public override State Value
-        {
-            get { return base.Value; }
-            set
-            {
-                var previous = base.Value;
-                previous?.OnExit(value);
-                base.Value = value;
-                value?.OnEnter(previous);
-            }
-        }
 
         internal void Trigger(StateMachineTrigger trigger)
         {

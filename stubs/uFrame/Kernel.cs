@@ -35,9 +35,6 @@ namespace uFrame.Kernel
         public static IUFrameContainer Container { get { return _container ?? (_container = new UFrameContainer()); } }
         public static IEventAggregator EventAggregator { get { return _eventAggregator ?? (_eventAggregator = new EventAggregator()); } }
 
-        public List<SystemServiceMonoBehavior> Services { get; private set; }
-        public List<SystemLoader> SystemLoaders { get; private set; }
-
         void Awake()
         {
             Instance = this;
@@ -51,27 +48,25 @@ namespace uFrame.Kernel
         {
             Container.RegisterInstance<IUFrameContainer>(Container);
             Container.RegisterInstance<IEventAggregator>(EventAggregator);
-            Container.RegisterInstance(this);
-            SystemLoaders = GetComponentsInChildren<SystemLoader>().ToList();
-            foreach (var loader in SystemLoaders)
+            var loaders = GetComponentsInChildren<SystemLoader>();
+            foreach (var loader in loaders)
             {
                 loader.Container = Container;
                 loader.EventAggregator = EventAggregator;
                 loader.Load();
-                Container.RegisterInstance(loader.GetType(), loader, null, false);
             }
-            Services = GetComponentsInChildren<SystemServiceMonoBehavior>().ToList();
-            foreach (var service in Services)
+            var services = GetComponentsInChildren<SystemServiceMonoBehavior>();
+            foreach (var service in services)
                 for (var t = service.GetType(); t != typeof(SystemServiceMonoBehavior); t = t.BaseType)
                     Container.RegisterInstance(t, service, null, false);
             Container.InjectAll();
             foreach (var controller in Container.ResolveAll<uFrame.MVVM.Controller>()) controller.Setup();
-            foreach (var service in Services) service.Setup();
-            foreach (var service in Services) service.KernelLoaded();
+            foreach (var service in services) service.Setup();
+            foreach (var service in services) service.KernelLoaded();
             foreach (var sceneLoader in GetComponentsInChildren<ISceneLoader>()) Container.Inject(sceneLoader);
             SceneLoaders.Listen(this);
             IsKernelLoaded = true;
-            Debug.Log("Kernel loaded: " + SystemLoaders.Count + " systems, " + Services.Count + " services");
+            Debug.Log("Kernel loaded: " + loaders.Length + " systems, " + services.Length + " services");
         }
 
         readonly List<IDisposable> subscriptions = new List<IDisposable>();

@@ -24,7 +24,7 @@ namespace Example
             SceneManager.LoadNow(KernelScene, LoadSceneMode.Single);
             SceneManager.LoadNow(firstScene, LoadSceneMode.Additive);
             SceneManager.SetActiveScene(SceneManager.GetSceneByName(firstScene));
-            Host.Frame();
+            Host.Frames(64); // a second, as a splash screen: the views bind and the first menu opens
         }
 
         public bool Quit { get { return Host.QuitRequested; } }

@@ -70,8 +70,6 @@ namespace Example
             TransitionButton(confirm.gameObject, "Back", MenuTransitionType.Close, null);
         }
 
-        // The race's menus: the HUD, the pause menu (back to the menu scene, restart) and the
-        // results, restored from the HUD.
         // The loading screen, shown from the scene's start until its menus are restored, and the
         // objects hidden meanwhile.
         static DisableDuringLoad Loading(GameObject scene)

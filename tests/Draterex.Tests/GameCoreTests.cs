@@ -14,10 +14,13 @@ namespace Draterex.Tests
             using (var play = new Play())
             {
                 Assert.Contains("Kernel loaded: 11 systems, 9 services", play.Log);
-                var menu = play.Run("frames 40", "show Menu/MenuManager", "show Menu/Main");
+                var menu = play.Run("show Menu/MenuManager", "show Menu/Main");
                 Assert.Contains("MenuStack = [SubMenuViewModel(Main)]", menu);
                 Assert.Contains("MenuFocus = SubMenuViewModel(Main)", menu);
                 Assert.Contains("State = MenuIdle", menu);
+                // The start has run until the player can act: a click at once works.
+                var settings = play.Run("click Menu/Main/Buttons/Settings", "frames 60", "show Menu/MenuManager");
+                Assert.Contains("MenuStack = [SubMenuViewModel(Main), MenuSettingsViewModel(Settings)]", settings);
             }
         }
 

@@ -13,7 +13,7 @@ namespace Draterex.Tests
         static Play Levels(string data = null)
         {
             var play = new Play(data);
-            play.Run(Wait, "click Menu/Main/Buttons/Levels", Wait);
+            play.Run("click Menu/Main/Buttons/Levels", Wait);
             return play;
         }
 

@@ -10,14 +10,6 @@ namespace Draterex.Tests
         // A transition's close and open animations take well under 60 frames (1/64 s each).
         const string Wait = "frames 60";
 
-        // Starts the game and lets the first menu open.
-        static Play Start()
-        {
-            var play = new Play();
-            play.Run(Wait);
-            return play;
-        }
-
         static MenuManagerViewModel Manager { get { return uFrameKernel.Container.Resolve<MenuManagerViewModel>("MenuManager"); } }
         static SubMenuViewModel Menu(string id) { return Manager.Menus.First(m => m.Identifier == id); }
 
@@ -43,7 +35,7 @@ namespace Draterex.Tests
         [Fact]
         public void SettingItemLoadsTheSettingAndSavesChangesOnlyWhileItsMenuIsOpen()
         {
-            using (var play = Start())
+            using (var play = new Play())
             {
                 var file = Path.Combine(play.Data, "Settings");
                 play.Run("toggle Menu/Settings/Page/MusicItem off");
@@ -60,7 +52,7 @@ namespace Draterex.Tests
         [Fact]
         public void TransitionButtonsAddReplaceAndCloseMenus()
         {
-            using (var play = Start())
+            using (var play = new Play())
             {
                 Assert.Contains("State = MenuAnimateClose", play.Run("click Menu/Main/Buttons/Settings", "frames 2", "show Menu/Main"));
                 play.Run(Wait);
@@ -88,7 +80,7 @@ namespace Draterex.Tests
         [Fact]
         public void CancelClosesTheTopMenuAndSwapsHudAndPause()
         {
-            using (var play = Start())
+            using (var play = new Play())
             {
                 play.Run("click Menu/Main/Buttons/Settings", Wait, "key Cancel", Wait);
                 Assert.Equal("MenuStack = [SubMenuViewModel(Main)]", Stack(play));
@@ -107,7 +99,7 @@ namespace Draterex.Tests
         [Fact]
         public void TheSceneButtonClosesTheMenusAndLoadsTheRaceWithItsMenus()
         {
-            using (var play = Start())
+            using (var play = new Play())
             {
                 play.Run("click Menu/Main/Buttons/Race", Wait);
                 var leaving = play.Run("click Menu/Confirm/Go", "show Menu/MenuManager", "show Menu/Main");
@@ -126,7 +118,7 @@ namespace Draterex.Tests
         [Fact]
         public void TheLoadingScreenShowsFromTheSceneButtonUntilTheNewMenusAreRestored()
         {
-            using (var play = Start())
+            using (var play = new Play())
             {
                 Assert.Contains("Menu/Loading inactive", play.Run("show Menu/Loading"));
                 Assert.Contains("Menu/Main/Buttons active", play.Run("show Menu/Main/Buttons"));
@@ -142,7 +134,7 @@ namespace Draterex.Tests
         [Fact]
         public void APopUpStaysOverItsMenuAndBlursUntilItCloses()
         {
-            using (var play = Start())
+            using (var play = new Play())
             {
                 play.Run("click Menu/Main/Buttons/Race", Wait);
                 Assert.Equal("MenuStack = [SubMenuViewModel(Main), MenuPopupViewModel(Confirm)]", Stack(play));
@@ -160,7 +152,7 @@ namespace Draterex.Tests
         [Fact]
         public void TheSharedTabsShowWithTheMenusThatShareThem()
         {
-            using (var play = Start())
+            using (var play = new Play())
             {
                 Assert.Contains("Menu/Tabs inactive", play.Run("show Menu/Tabs"));
                 var shown = play.Run("click Menu/Main/Buttons/Settings", Wait, "show Menu/Tabs");
@@ -174,7 +166,7 @@ namespace Draterex.Tests
         [Fact]
         public void ReturningToTheMenuSceneRestoresItsStackAndBlocksClicksWhileItOpens()
         {
-            using (var play = Start())
+            using (var play = new Play())
             {
                 RaceOn(play);
                 play.Run("key Cancel", Wait, "click Race/Pause/Menu", "frames 30");
@@ -190,7 +182,7 @@ namespace Draterex.Tests
         [Fact]
         public void TheRestartButtonReloadsTheRace()
         {
-            using (var play = Start())
+            using (var play = new Play())
             {
                 RaceOn(play);
                 Assert.Contains("GameState = GameOngoing", play.Run("key Cancel", Wait, "show Race/GameCore"));
@@ -201,7 +193,7 @@ namespace Draterex.Tests
         [Fact]
         public void ButtonsSoundOnPressAndOnAReleaseAfterAPress()
         {
-            using (var play = Start())
+            using (var play = new Play())
             {
                 Assert.Contains("MasterAudio: play ButtonDown", play.Run("down Menu/Main/Buttons/Credits"));
                 Assert.Contains("MasterAudio: play ButtonUp", play.Run("up Menu/Main/Buttons/Credits"));
@@ -212,7 +204,7 @@ namespace Draterex.Tests
         [Fact]
         public void TheQuitButtonEndsTheGame()
         {
-            using (var play = Start())
+            using (var play = new Play())
             {
                 Assert.Contains("Application.Quit", play.Run("click Menu/Main/Buttons/Quit"));
                 Assert.True(play.Game.Quit);
@@ -223,7 +215,7 @@ namespace Draterex.Tests
         [Fact]
         public void RequestsDuringATransitionAreDroppedButDirectMenuChangesWait()
         {
-            using (var play = Start())
+            using (var play = new Play())
             {
                 play.Run("click Menu/Main/Buttons/Credits", "frames 2", "click Menu/Main/Buttons/Settings", Wait);
                 Assert.Equal("MenuStack = [SubMenuViewModel(Credits)]", Stack(play));
@@ -238,7 +230,7 @@ namespace Draterex.Tests
         [Fact]
         public void CloseOnASingleMenuOnlyClosesAMenuThatMayCloseTheStack()
         {
-            using (var play = Start())
+            using (var play = new Play())
             {
                 play.Run("key Cancel", Wait);
                 Assert.Equal("MenuStack = [SubMenuViewModel(Main)]", Stack(play));
@@ -253,7 +245,7 @@ namespace Draterex.Tests
         [Fact]
         public void MenusClosedWithoutAnimationOpenAgainWithTheirOwnAnimation()
         {
-            using (var play = Start())
+            using (var play = new Play())
             {
                 Manager.ExecuteDisableMenu(MenuDisableType.None);
                 Assert.Contains("State = MenuPrimed", play.Run("show Menu/Main"));
@@ -276,7 +268,7 @@ namespace Draterex.Tests
         [Fact]
         public void AMenuAddedWhileNotPrimedDoesNotStopLaterMenusTakingFocus()
         {
-            using (var play = Start())
+            using (var play = new Play())
             {
                 Menu("Credits").ExecuteOpenSubMenu();
                 Manager.MenuStack.Add(Menu("Credits"));

@@ -35,7 +35,7 @@ namespace Draterex.Tests
         // whose pre-race menu opens.
         public string ToRace()
         {
-            return Run("frames 60", "click Menu/Main/Buttons/Race", "frames 60", "click Menu/Confirm/Go", "frames 90");
+            return Run("click Menu/Main/Buttons/Race", "frames 60", "click Menu/Confirm/Go", "frames 90");
         }
 
         // Into the race, then its start button: the cars and the girl are spawned, the intro's

@@ -126,8 +126,7 @@ namespace Draterex
         public void OpenLevel(string levelName)
         {
             var level = _levels.FirstOrDefault(lev => lev.Name == levelName);
-            if (level == null) Debug.LogWarning("No level named " + levelName);
-            else OpenLevel(level);
+            OpenLevel(level);
         }
 
         /// <summary>

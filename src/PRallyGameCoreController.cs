@@ -222,7 +222,7 @@ namespace Draterex
             MenuManager.TransitionSimul.OnNext(new TransitionSimulCommand(){Argument = "Game"});
 
             // Spawns a powerup every PowerupSpawnTime seconds while fewer than PowerupsMax are
-            // present; FinishGame or ExitGame disposes the timer.
+            // present; FinishGame, ExitGame or ReloadGame disposes the timer.
             spawnTimer = Observable.Interval(System.TimeSpan.FromSeconds(rallyCore.PowerupSpawnTime)).Subscribe(_ =>
             {
                 if (rallyCore.Powerups.Count < rallyCore.PowerupsMax)

@@ -33,7 +33,7 @@ namespace Draterex {
 
             var list = previousScores.OrderByDescending(score => score.Value).ToList();
 
-            for (int i = 0; i < scoreTexts.Count && i < list.Count; i++)
+            for (int i = 0; i < scoreTexts.Count; i++)
             {
                 var score = list[i];
                 var scoreText = scoreTexts[i].GetChild(0).GetComponent<UnityEngine.UI.Text>();

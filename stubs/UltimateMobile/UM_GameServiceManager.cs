@@ -1,6 +1,5 @@
 // Stand-in for Stan's Ultimate Mobile UM_GameServiceManager (the leaderboard server is not
-// rebuilt): keeps and prints each score submitted to a leaderboard.
-using System.Collections.Generic;
+// rebuilt): prints each score submitted to a leaderboard.
 using UnityEngine;
 
 public class UM_GameServiceManager
@@ -8,11 +7,8 @@ public class UM_GameServiceManager
     static UM_GameServiceManager _instance;
     public static UM_GameServiceManager Instance { get { return _instance ?? (_instance = new UM_GameServiceManager()); } }
 
-    public readonly List<KeyValuePair<string, long>> Submitted = new List<KeyValuePair<string, long>>();
-
     public void SubmitScore(string leaderboardId, long score)
     {
-        Submitted.Add(new KeyValuePair<string, long>(leaderboardId, score));
         Debug.Log("UM_GameServiceManager: score " + score + " submitted to leaderboard " + leaderboardId);
     }
 }

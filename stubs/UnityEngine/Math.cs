@@ -132,7 +132,6 @@ namespace UnityEngine
         public static int FloorToInt(float v) { return (int)Math.Floor(v); }
         public static int RoundToInt(float v) { return (int)Math.Round(v); }
         public static float Tan(float v) { return (float)Math.Tan(v); }
-        public static float Atan(float v) { return (float)Math.Atan(v); }
         public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
         public static float MoveTowards(float current, float target, float maxDelta)
         {

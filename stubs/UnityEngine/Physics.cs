@@ -11,11 +11,9 @@ namespace UnityEngine
         public Vector3 velocity;
         public float mass = 1f;
         public bool useGravity = true;
-        public bool IsSleeping { get; private set; }
 
         public void AddForce(Vector3 force, ForceMode mode)
         {
-            IsSleeping = false;
             switch (mode)
             {
                 case ForceMode.VelocityChange: velocity += force; break;
@@ -25,7 +23,7 @@ namespace UnityEngine
             }
         }
         public void AddForceAtPosition(Vector3 force, Vector3 position, ForceMode mode) { AddForce(force, mode); }
-        public void Sleep() { IsSleeping = true; }
+        public void Sleep() { velocity = Vector3.zero; }
     }
 
     public class Collider : Component

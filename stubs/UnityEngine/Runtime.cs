@@ -39,7 +39,6 @@ namespace UnityEngine
     {
         public static void Log(object message) { Host.Out.WriteLine(message); }
         public static void Log(object message, Object context) { Log(message); }
-        public static void LogWarning(object message) { Host.Out.WriteLine("Warning: " + message); }
         public static void LogError(object message) { Host.Out.WriteLine("Error: " + message); }
         public static void LogException(Exception e) { Host.Out.WriteLine("Exception: " + e); }
     }

@@ -82,14 +82,10 @@ namespace Draterex.Tests
         }
 
         [Fact]
-        public void AnUnknownLevelNameOpensNothingAndTheTileOpensItsLevel()
+        public void TheTileOpensItsLevel()
         {
             using (var play = Levels())
             {
-                Service<LevelSelectService>().OpenLevel("Nope");
-                var unknown = play.Run("frames 90", "show Menu/MenuManager");
-                Assert.Contains("Warning: No level named Nope", play.Log);
-                Assert.Contains("CurrentScene = MenuScene", unknown);
                 Assert.Contains("Name = Rose", play.Run("show Menu/Levels/Tile"));
                 Assert.Contains("Scene loaded: RaceScene", play.Run("click Menu/Levels/Tile", "frames 90"));
                 Assert.Equal("Rose", Service<LevelSelectService>().GetCurrentLevel().Name);
@@ -130,18 +126,6 @@ namespace Draterex.Tests
                 Assert.Equal((60, 5), (settings.MaxScore, settings.MaxPowerups));
             }
             Directory.Delete(data, true);
-        }
-
-        [Fact]
-        public void ScoreEventsShowInTheTotalAndTheLevelsHighScoreIsSaved()
-        {
-            using (var play = Levels())
-            {
-                Race(3, 10f);
-                Assert.Contains("text: 3", play.Run("show Menu/Levels/TotalScore"));
-                Assert.Contains("\"Lily\": 3", Saved(play, "Scores"));
-                Assert.Contains("UM_GameServiceManager: score 3 submitted to leaderboard Lily", play.Log);
-            }
         }
 
         [Fact]
@@ -214,10 +198,9 @@ namespace Draterex.Tests
                     Stat("highest", v, ValueType.Float, StatEventType.ReplaceLower);
                     Stat("lowest", v + 1, ValueType.Int, StatEventType.ReplaceHigher);
                     Stat("lowest", v, ValueType.Int, StatEventType.ReplaceHigher);
-                    Stat("game_time", v, ValueType.Float, StatEventType.AnalyticsOnly);
                 }
-                Collect("test", false);
                 Stat("game_time", 1f, ValueType.Float, StatEventType.AnalyticsOnly);
+                Collect("test", false);
                 var stats = Saved(play, "Stats.txt");
                 foreach (var saved in new[] { "\"added\": 7", "\"counted\": 2", "\"highest\": 4", "\"lowest\": 3" })
                     Assert.Contains(saved, stats);

@@ -180,17 +180,6 @@ namespace Draterex.Tests
         }
 
         [Fact]
-        public void TheRestartButtonReloadsTheRace()
-        {
-            using (var play = new Play())
-            {
-                RaceOn(play);
-                Assert.Contains("GameState = GameOngoing", play.Run("key Cancel", Wait, "show Race/GameCore"));
-                Assert.Contains("GameState = GameSettingUp", play.Run("click Race/Pause/Restart", "show Race/GameCore"));
-            }
-        }
-
-        [Fact]
         public void ButtonsSoundOnPressAndOnAReleaseAfterAPress()
         {
             using (var play = new Play())

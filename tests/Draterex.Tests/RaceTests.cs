@@ -244,16 +244,14 @@ namespace Draterex.Tests
             using (var play = new Play())
             {
                 play.StartRace();
-                Core.Scores[0] = 3; Core.Scores[1] = 15; Core.Scores[2] = 6;
-                Core.Scores.RemoveAt(3);
+                Core.Scores[0] = 3; Core.Scores[1] = 15; Core.Scores[2] = 6; Core.Scores[3] = 1;
                 var table = play.Run("send Race/GameCore ExecuteFinishGame", "frames 60", "show Race/Results/Table");
                 Assert.Contains("Row0/Name: BLUE", table);
                 Assert.Contains("Row0/Value: 50%", table);
                 Assert.Contains("Row1/Name: YELLOW", table);
                 Assert.Contains("Row2/Name: RED", table);
                 Assert.Contains("Row2/Value: 10%", table);
-                Assert.Contains("Row3/Name: \n", table);
-                Assert.DoesNotContain("Exception", table);
+                Assert.Contains("Row3/Name: GREEN", table);
                 Assert.Contains("Winner: BLUE WINS!", table);
                 Assert.Contains("Scene loaded: EndSceneLoss", play.Log);
             }

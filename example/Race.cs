@@ -1,6 +1,8 @@
 using System.Collections.Generic;
+using System.Linq;
 using PathologicalGames;
 using ParticlePlayground;
+using SimpleJSON;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -30,7 +32,9 @@ namespace Example
             core.mapCenter = Make("MapCenter", race.transform).transform;
             core.waypoints = Points(race, "Waypoints", 4, 60);
             core.spawnPoints = Points(race, "SpawnPoints", 6, 30);
-            core.powerupLocations = Points(race, "PowerupSpots", 3, 45);
+            // As many powerup spots as the most powerups a level of Levels.json allows.
+            var levels = JSON.Parse(Resources.Load<TextAsset>("Settings/Levels").text)["Levels"];
+            core.powerupLocations = Points(race, "PowerupSpots", Enumerable.Range(0, levels.Count).Max(i => levels[i]["max_powerups"].AsInt), 45);
             CameraRig(race);
             RaceMenus(race, core);
             RacePools(race);
@@ -151,7 +155,7 @@ namespace Example
         static void RacePools(GameObject race)
         {
             var playground = Make("Playground", race.transform).AddComponent<PlaygroundC>();
-            foreach (var name in new[] { "Hearts", "Sparks", "Stars" })
+            foreach (var name in new[] { "Hearts", "Sparks", "Stars", "Fizzle" })
                 playground.particleSystems.Add(Make(name, playground.transform).AddComponent<PlaygroundParticlesC>());
 
             var vehicles = Pool(race, "Vehicles");
@@ -203,14 +207,14 @@ namespace Example
             foreach (var side in new[] { "Front", "Back" }) Make(side, car.transform, typeof(Collider), typeof(ColliderProxy));
 
             var particles = car.AddComponent<ParticleGenerator>();
-            particles.particleGenerator = new List<PlaygroundParticlesC> { null, null, null, null, null };
-            particles.systemName = new List<string> { "Hearts", "Sparks", "Sparks", "Sparks", "Stars" };
-            particles.systemType = new List<string> { "continuous", "burst", "burst", "burst", "timed" };
-            particles.sourceType = new List<string> { "position", "position", "position", "position", "position" };
-            particles.interval = new List<float> { 0.25f, 0, 0, 0, 0.1f };
-            particles.count = new List<int> { 1, 0, 0, 0, 3 };
-            particles.timedDuration = new List<float> { 0, 0, 0, 0, 0.5f };
-            particles.source = new List<GameObject> { null, null, null, null, car };
+            particles.particleGenerator = new List<PlaygroundParticlesC> { null, null, null, null, null, null };
+            particles.systemName = new List<string> { "Hearts", "Sparks", "Sparks", "Sparks", "Stars", "Fizzle" };
+            particles.systemType = new List<string> { "continuous", "burst", "burst", "burst", "timed", "burst" };
+            particles.sourceType = new List<string> { "position", "position", "position", "position", "position", "position" };
+            particles.interval = new List<float> { 0.25f, 0, 0, 0, 0.1f, 0 };
+            particles.count = new List<int> { 1, 0, 0, 0, 3, 0 };
+            particles.timedDuration = new List<float> { 0, 0, 0, 0, 0.5f, 0 };
+            particles.source = new List<GameObject> { null, null, null, null, car, null };
             particles.yMin = 1; particles.yMax = 2;
 
             car.AddComponent<CarView>();

@@ -208,8 +208,8 @@ namespace Draterex
                 // SetWayPoint.
                 if (_waypointDistance < 20)
                 {
-                    ExecuteWayPointReached();
                     _checkWaypoint = false;
+                    ExecuteWayPointReached();
                 }
             }
         }

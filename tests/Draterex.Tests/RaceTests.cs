@@ -156,16 +156,18 @@ namespace Draterex.Tests
                 var w = waypoints[0];
                 play.Run(string.Format(System.Globalization.CultureInfo.InvariantCulture, "move Race/Vehicles/AIDriver1 {0} {1} {2}", w.x, w.y, w.z), "frames 2");
                 Assert.Equal(2, waypoints.Count);
+                w = waypoints[1];
+                play.Run(string.Format(System.Globalization.CultureInfo.InvariantCulture, "move Race/Vehicles/AIDriver1 {0} {1} {2}", w.x, w.y, w.z), "frames 2");
+                Assert.Equal(3, waypoints.Count);
             }
         }
 
         [Fact]
-        public void APowerupIsTakenByACarWithoutOneAndLeavesTheTrack()
+        public void APowerupIsTakenByACarWithoutOneAndLeavesTheTrackAndRosesRaceFillsFiveSpots()
         {
             using (var play = new Play())
             {
-                play.StartRace();
-                play.Run("frames 260");
+                play.Run("click Menu/Main/Buttons/Levels", "frames 60", "click Menu/Levels/Selection/Girls/Next", "click Menu/Levels/Selection/Go", "frames 120", "click Race/PreRace/Start", "frames 580");
                 var item = Core.Powerups.Single();
                 var taken = play.Run("trigger Race/Powerups/Powerup1 Race/Vehicles/AIDriver1", "frames 1", "show Race/Powerups/Powerup1");
                 Assert.Same(item, Competitor("Driver 1").Powerup);
@@ -176,6 +178,10 @@ namespace Draterex.Tests
                 play.Run("frames 260", "trigger Race/Powerups/Powerup1 Race/Vehicles/PlayerCar1");
                 Assert.Same(held, Competitor("Player 1").Powerup);
                 Assert.Single(Core.Powerups);
+                var full = play.Run("frames 1800", "show Race/GameCore");
+                Assert.DoesNotContain("error", full);
+                Assert.Contains("PowerupsMax = 5", full);
+                Assert.Equal(5, Core.Powerups.Count);
             }
         }
 
@@ -203,6 +209,10 @@ namespace Draterex.Tests
 
                 Give(play, "Player 1", PowerupType.Speed);
                 Assert.Contains("gears: -3/600, 0/0, 6/480", play.Run("click Race/HUD/Skill", "show Race/Vehicles/PlayerCar1/Transmission"));
+
+                Give(play, "Player 1", PowerupType.Steal);
+                Assert.DoesNotContain("error", play.Run("click Race/HUD/Skill", "frames 1"));
+                Assert.Contains("emitted 6", play.Run("show Race/Playground/Fizzle"));
 
                 play.Run("trigger Race/Targets/Girl1 Race/Vehicles/AIDriver1", "frames 200");
                 Give(play, "Player 1", PowerupType.Steal);

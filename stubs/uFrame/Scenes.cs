@@ -69,13 +69,18 @@ namespace uFrame.Kernel
                 pending[cmd.SceneName] = cmd.Settings;
                 SceneManager.LoadScene(cmd.SceneName, LoadSceneMode.Additive);
             });
-            kernel.OnKernelEvent<UnloadSceneCommand>(cmd =>
-            {
-                var root = UnityEngine.Object.FindObjectsOfType<Scene>().FirstOrDefault(s => s.Name == cmd.SceneName);
-                var loader = root == null ? null : For(root);
-                if (loader != null) Run(loader.Unload(root, null));
-                SceneManager.UnloadScene(cmd.SceneName);
-            });
+            kernel.OnKernelEvent<UnloadSceneCommand>(cmd => Run(Unload(cmd.SceneName)));
+        }
+
+        // A coroutine, as in uFrame: it goes on a frame later, so the handlers of the commands
+        // published with the unload still find the scene's objects.
+        static IEnumerator Unload(string sceneName)
+        {
+            yield return null;
+            var root = UnityEngine.Object.FindObjectsOfType<Scene>().FirstOrDefault(s => s.Name == sceneName);
+            var loader = root == null ? null : For(root);
+            if (loader != null) yield return loader.Unload(root, null);
+            SceneManager.UnloadScene(sceneName);
         }
 
         static ISceneLoader For(Scene scene)

@@ -64,8 +64,11 @@ namespace Draterex.Tests
             {
                 play.StartRace();
                 var core = Object.FindObjectOfType<PRallyGameCoreView>().PRallyGameCore;
+                play.Run("frames 200");
+                Assert.NotEmpty(core.Powerups);
                 var left = play.Run("key Cancel", "frames 60", "click Race/Pause/Menu", "frames 120");
                 Assert.Contains("Scene unloaded: RaceScene", left);
+                Assert.Contains("Scene loaded: MenuScene", left);
                 Assert.Contains("MasterAudio: everything stopped", left);
                 Assert.IsType<GameSettingUp>(core.GameState);
                 Assert.Empty(core.Competitors);

@@ -245,6 +245,10 @@ namespace Draterex.Tests
                 var spawned = Core.Powerups.Count;
                 play.Run("frames 600");
                 Assert.Equal(spawned, Core.Powerups.Count);
+                // Back to the menu scene, whose level menu shows the passed icon.
+                var passed = play.Run("click Race/Results/Menu", "frames 200", "click Menu/Main/Buttons/Levels", "frames 60", "show Menu/Levels/Selection/Passed");
+                Assert.Contains("Scene unloaded: RaceScene", passed);
+                Assert.Contains("Menu/Levels/Selection/Passed active", passed);
             }
         }
 

@@ -22,7 +22,7 @@ namespace Example
             {
                 case "frames": Host.Frames(int.Parse(w[1])); break;
                 case "send":
-                    if (!Host.Send(Find(w[1]), w[2], w.Length > 3 ? string.Join(" ", w.Skip(3)) : null))
+                    if (!Host.Send(Find(w[1]), w[2], w.Skip(3).ToArray()))
                         Host.Out.WriteLine("no method " + w[2] + " on " + w[1]);
                     break;
                 case "show":
@@ -89,6 +89,7 @@ namespace Example
             foreach (var c in go.GetComponents<Component>())
             {
                 if (c is Text t) Host.Out.WriteLine("  text: " + t.text);
+                else if (c is Image i) Host.Out.WriteLine("  colour: " + i.color);
                 else if (c is Toggle tg) Host.Out.WriteLine("  toggle: " + (tg.isOn ? "on" : "off"));
                 else if (c is Slider s) Host.Out.WriteLine("  slider: " + F(s.value));
                 else if (c is CanvasGroup g) Host.Out.WriteLine("  alpha: " + F(g.alpha));

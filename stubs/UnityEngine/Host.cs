@@ -66,14 +66,13 @@ namespace UnityEngine
         {
             var m = arg == null ? Find(mb.GetType(), name, 0) : null;
             object[] args = null;
-            if (m == null && (m = Find(mb.GetType(), name, 1)) != null)
-            {
-                var type = m.GetParameters()[0].ParameterType;
-                args = new[] { arg is string s && type != typeof(string) && type != typeof(object)
-                    ? (type.IsEnum ? Enum.Parse(type, s) : Convert.ChangeType(s, type, System.Globalization.CultureInfo.InvariantCulture)) : arg };
-            }
+            if (m == null && (m = Find(mb.GetType(), name, 1)) != null) args = new[] { arg };
             if (m == null) m = Find(mb.GetType(), name, 0);
-            if (m == null) return false;
+            return m != null && Invoke(mb, m, args);
+        }
+
+        static bool Invoke(MonoBehaviour mb, MethodInfo m, object[] args)
+        {
             try
             {
                 var result = m.Invoke(mb, args);
@@ -187,13 +186,29 @@ namespace UnityEngine
             return null;
         }
 
-        // Calls the method on the first of the object's components that has it, as a Button's
-        // OnClick or an animation event does.
-        public static bool Send(GameObject go, string method, object arg = null)
+        // Calls the method on the first of the object's components that has it with that many
+        // parameters, as a Button's OnClick, an animation event or another script does; each typed
+        // argument is converted to its parameter's type.
+        public static bool Send(GameObject go, string method, params string[] args)
         {
             foreach (var mb in go.GetComponents<MonoBehaviour>())
-                if (Call(mb, method, arg)) return true;
+            {
+                var m = Find(mb.GetType(), method, args.Length);
+                if (m != null) return Invoke(mb, m, m.GetParameters().Select((p, i) => Parse(args[i], p.ParameterType)).ToArray());
+            }
             return false;
+        }
+
+        // A typed argument as a parameter: an object path, a colour name, "x,y,z", a number or text.
+        static object Parse(string s, Type type)
+        {
+            var culture = System.Globalization.CultureInfo.InvariantCulture;
+            if (type == typeof(GameObject)) return Find(s);
+            if (type == typeof(Transform)) return Find(s).transform;
+            if (type == typeof(Color)) return typeof(Color).GetProperty(s).GetValue(null);
+            if (type == typeof(Vector3)) { var v = s.Split(',').Select(x => float.Parse(x, culture)).ToArray(); return new Vector3(v[0], v[1], v[2]); }
+            if (type.IsEnum) return Enum.Parse(type, s);
+            return type == typeof(object) ? s : Convert.ChangeType(s, type, culture);
         }
 
         public static string PathOf(Transform t) { return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name; }

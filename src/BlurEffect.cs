@@ -66,8 +66,8 @@ namespace Draterex
 
         /// <summary>
         /// Direction follows PopUpEffect.Active: inactive blurs 0 to targetBlurValue, e.g. 0 to 3
-        /// over 0.3 s; active reverses it. Cancelling first stops an overlapping tween from also
-        /// flipping Active.
+        /// over 0.3 s; active reverses it. Active flips as the tween starts, so a transition request
+        /// during the tween reverses it; cancelling first stops the overlapping tween from finishing.
         /// </summary>
         void TweenBlurValue()
         {
@@ -80,6 +80,7 @@ namespace Draterex
                 fromValue = targetBlurValue;
                 toValue = 0f;
             }
+            PopUpEffect.Active = !PopUpEffect.Active;
             blur.blurSize = fromValue;
             blur.enabled = true;
             // Ignoring time scale keeps the blur animating while the game is paused.
@@ -94,14 +95,12 @@ namespace Draterex
         }
 
         /// <summary>
-        /// Active flips only once the tween completes, so a transition request during the tween
-        /// sees the old state.
+        /// The blur is switched off once a blur-out completes.
         /// </summary>
         void FinishTween()
         {
             if (debug)
                 Debug.Log("Transition Finished");
-            PopUpEffect.Active =  !PopUpEffect.Active;
             
             if (!PopUpEffect.Active)
             {

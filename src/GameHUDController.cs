@@ -11,6 +11,7 @@ namespace Draterex {
     public class GameHUDController : GameHUDControllerBase {
         
         public override void InitializeGameHUD(GameHUDViewModel gameHUD) {
+            base.InitializeGameHUD(gameHUD);
         }
     }
 }

@@ -4,6 +4,7 @@ using Invert.uFrame.MVVM;
 using UniRx;
 using UnityEngine;
 using uFrame.Kernel;
+using uFrame.MVVM.Bindings;
 
 namespace Draterex
 {
@@ -17,8 +18,8 @@ namespace Draterex
         public override void KernelLoaded()
         {
             base.KernelLoaded();
-            // This subscription is not disposed with the GameObject, so it lives beyond this view.
-            OnEvent<Draterex.LoadingScreen>().Subscribe(LoadingHandler);
+            // Disposed with the GameObject, so it ends with this view.
+            OnEvent<Draterex.LoadingScreen>().Subscribe(LoadingHandler).DisposeWith(gameObject);
         }
 
         void LoadingHandler(LoadingScreen data)

@@ -11,6 +11,7 @@ namespace Draterex {
     public class MenuItemController : MenuItemControllerBase {
         
         public override void InitializeMenuItem(MenuItemViewModel menuItem) {
+            base.InitializeMenuItem(menuItem);
         }
     }
 }

@@ -367,6 +367,7 @@ namespace Draterex {
                 return;
             }
             subMenu.PopUp = true;
+            menuManager.TransitionInProgress = true;
             menuManager.MenuStack.Add(subMenu);
             subMenu.StateProperty.Subscribe((state) => {
                         if ((_debug == true)) {
@@ -436,8 +437,8 @@ namespace Draterex {
             if ((viewModel.TransitionInProgress == true)) {
                 return;
             }
-            // Throws on an empty stack.
-            var focus = viewModel.MenuStack[(viewModel.MenuStack.Count - 1)].Identifier;
+            // Null on an empty stack.
+            var focus = viewModel.MenuStack.Select((menu) => menu.Identifier).LastOrDefault();
             // Close children animated
             viewModel.DisableMenu.OnNext(new DisableMenuCommand() {
                         Argument = MenuDisableType.AnimateFirst});

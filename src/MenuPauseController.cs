@@ -11,6 +11,7 @@ namespace Draterex {
     public class MenuPauseController : MenuPauseControllerBase {
         
         public override void InitializeMenuPause(MenuPauseViewModel menuPause) {
+            base.InitializeMenuPause(menuPause);
         }
     }
 }

@@ -11,6 +11,7 @@ namespace Draterex {
     public class MenuSettingsController : MenuSettingsControllerBase {
         
         public override void InitializeMenuSettings(MenuSettingsViewModel menuSettings) {
+            base.InitializeMenuSettings(menuSettings);
         }
     }
 }

@@ -12,6 +12,7 @@ namespace Draterex {
         /// </summary>
         /// <param name="menuSettingsPage">The MenuSettingsPageViewModel instance that was created.</param>
         public override void InitializeMenuSettingsPage(MenuSettingsPageViewModel menuSettingsPage) {
+            base.InitializeMenuSettingsPage(menuSettingsPage);
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using uFrame.MVVM;
@@ -9,10 +10,13 @@ using Draterex;
 namespace Draterex {
     public class PopUpEffectController : PopUpEffectControllerBase {
         
+        private Dictionary<PopUpEffectViewModel, IDisposable> _focusSubscriptions = new Dictionary<PopUpEffectViewModel, IDisposable>();
+        
         public override void InitializePopUpEffect(PopUpEffectViewModel viewModel) {
             base.InitializePopUpEffect(viewModel);
             // A null focus is ignored, so the effect keeps its last state when all menus close.
-            MenuManager.MenuFocusProperty.Subscribe((menu) => {
+            // The subscription ends when the view model is disposed.
+            _focusSubscriptions[viewModel] = MenuManager.MenuFocusProperty.Subscribe((menu) => {
                         if ((menu != null)) {
                             if (((menu != null) 
                                         && (viewModel.Menus.Contains(menu.Identifier) == true))) {
@@ -25,6 +29,12 @@ namespace Draterex {
                             }
                         }
                     });
+        }
+        
+        public override void DisposingViewModel(uFrame.MVVM.ViewModel viewModel) {
+            base.DisposingViewModel(viewModel);
+            _focusSubscriptions[(PopUpEffectViewModel)viewModel].Dispose();
+            _focusSubscriptions.Remove((PopUpEffectViewModel)viewModel);
         }
         
         public override void TransitionIn(PopUpEffectViewModel viewModel) {

@@ -12,6 +12,7 @@ namespace Draterex {
         /// </summary>
         /// <param name="resultScreen">The ResultScreenViewModel instance that was created.</param>
         public override void InitializeResultScreen(ResultScreenViewModel resultScreen) {
+            base.InitializeResultScreen(resultScreen);
         }
     }
 }

@@ -59,6 +59,8 @@ namespace Draterex.Tests
                 Assert.Equal("MenuStack = [SubMenuViewModel(Main), MenuSettingsViewModel(Settings)]", Stack(play));
                 Assert.Contains("State = MenuPrimed", play.Run("show Menu/Main"));
                 Assert.Contains("State = MenuIdle", play.Run("show Menu/Settings"));
+                Assert.Contains("MenuSettingsViewModel(Settings)", play.Run("show MenuSettings"));
+                Assert.Contains("MenuSettingsPageViewModel(", play.Run("show MenuSettingsPage"));
 
                 // Replace after an Add takes the place of the top menu.
                 play.Run("click Menu/Tabs/Credits", Wait);
@@ -87,6 +89,9 @@ namespace Draterex.Tests
                 Assert.Contains("State = MenuIdle", play.Run("show Menu/Main"));
 
                 RaceOn(play);
+                Assert.Contains("GameHUDViewModel(HUD)", play.Run("show GameHUD"));
+                Assert.Contains("MenuPauseViewModel(Pause)", play.Run("show MenuPause"));
+                Assert.Contains("ResultScreenViewModel(Results)", play.Run("show ResultScreen"));
                 var paused = play.Run("key Cancel", Wait, "show Race/MenuManager");
                 Assert.Contains("MenuActive = True", paused);
                 Assert.Contains("MenuStack = [MenuPauseViewModel(Pause)]", paused);
@@ -112,6 +117,11 @@ namespace Draterex.Tests
                 Assert.Contains("MenuStack = [SubMenuViewModel(PreRace)]", loaded);
                 Assert.Contains("State = MenuIdle", loaded);
                 Assert.Null(UnityEngine.Host.Find("Menu"));
+
+                // A scene change with no menu open still changes the scene.
+                Manager.ExecuteDisableMenu(MenuDisableType.None);
+                uFrameKernel.EventAggregator.Publish(new SceneTransition { SceneName = "MenuScene" });
+                Assert.Contains("CurrentScene = MenuScene", play.Run("frames 90", "show Menu/MenuManager"));
             }
         }
 
@@ -122,12 +132,15 @@ namespace Draterex.Tests
             {
                 Assert.Contains("Menu/Loading inactive", play.Run("show Menu/Loading"));
                 Assert.Contains("Menu/Main/Buttons active", play.Run("show Menu/Main/Buttons"));
+                var spinner = UnityEngine.Host.Find("Menu/Loading/Spinner");
                 play.Run("click Menu/Main/Buttons/Race", Wait, "click Menu/Confirm/Go");
                 Assert.Contains("Menu/Loading active", play.Run("show Menu/Loading"));
                 Assert.Contains("Menu/Main/Buttons inactive", play.Run("show Menu/Main/Buttons"));
                 play.Run("frames 40");
                 Assert.Contains("Race/Loading inactive", play.Run("show Race/Loading"));
                 Assert.Contains("Race/PreRace/Start active", play.Run("show Race/PreRace/Start"));
+                // The menu scene's loading screen went with its scene: the race's loading events pass it by.
+                Assert.True(spinner.activeSelf);
             }
         }
 
@@ -146,6 +159,10 @@ namespace Draterex.Tests
                 Assert.Contains("blur: off", closed);
                 Assert.Contains("Active = False", closed);
                 Assert.Equal("MenuStack = [SubMenuViewModel(Main)]", Stack(play));
+
+                // Opened again while the blur fades out, the pop-up blurs again.
+                play.Run("click Menu/Main/Buttons/Race", Wait, "click Menu/Confirm/Back", "frames 25");
+                Assert.Contains("blur: on size 3", play.Run("click Menu/Main/Buttons/Race", Wait, "show Menu/Camera"));
             }
         }
 

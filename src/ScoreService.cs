@@ -159,10 +159,11 @@ namespace Draterex
                 score = _scoreList.FirstOrDefault(scoreInfo => scoreInfo.Owner == owner);
                 if (score != null) _currentScores.Add(score);
             }
-            // A model created here goes only into _scoreList. GetScore adds it to _currentScores
-            // on its next lookup.
+            // A model created here goes into _scoreList and _currentScores, so the next session
+            // start resets it.
             if (score == null) {
                 score = CreateScore(owner);
+                _currentScores.Add(score);
             }
             return score;
         }

@@ -57,7 +57,7 @@ namespace Draterex
             if (debug)
             {
                 Debug.Log("Finding setting " + settingName);
-                Debug.Log("found " + settings.Single(setting => setting.SettingID == settingName).Identifier);
+                Debug.Log("found " + settings.FirstOrDefault(setting => setting.SettingID == settingName)?.Identifier);
             }
 
             return settings.FirstOrDefault(setting => setting.SettingID == settingName);

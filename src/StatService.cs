@@ -73,10 +73,11 @@ namespace Draterex
             float oldValue = LoadStatFloat(name, session);
             bool save = false;
             var analyticsObject = ValueLoaderService.GetObject("Analytics:" + name);
-            // A stat is listed only if its Analytics entry has an "event" key, and only while the
-            // session holds 10 or fewer, so up to 11 can be listed.
-            if (analyticsObject["event"] !=null && eventDictionary[_currentSession].Count <= 10)
-                eventDictionary[_currentSession].Add(name, value);
+            // A stat is listed only if its Analytics entry has an "event" key and a named session
+            // is open, and only while the session holds 10 or fewer, so up to 11 can be listed. A
+            // stat listed again keeps its latest value.
+            if (analyticsObject["event"] !=null && !string.IsNullOrEmpty(_currentSession) && eventDictionary[_currentSession].Count <= 10)
+                eventDictionary[_currentSession][name] = value;
             else if (debug) Debug.Log("event: " + (string)analyticsObject["event"] + ", session: " + sessionName);
             switch (eventType)
             {
@@ -158,8 +159,8 @@ namespace Draterex
             int oldValue = LoadStatInt(name, session);
             bool save = false;
             var analyticsObject = ValueLoaderService.GetObject("Analytics:" + name);
-            if (analyticsObject["event"] != null && eventDictionary[_currentSession].Count <= 10)
-                eventDictionary[_currentSession].Add(name, value);
+            if (analyticsObject["event"] != null && !string.IsNullOrEmpty(_currentSession) && eventDictionary[_currentSession].Count <= 10)
+                eventDictionary[_currentSession][name] = value;
             else if (debug) Debug.Log("event: " + (string)analyticsObject["event"] + ", session: " + sessionName);
             switch (eventType)
             {

@@ -149,6 +149,7 @@ namespace Draterex.Tests
                 Assert.Contains("text: 14", play.Run("show Menu/Levels/TotalScore"));
                 scores.StartScoreSession("Lily");
                 Assert.Equal(0, player.Score);
+                Assert.Equal(0, scores.GetScore("Driver 1").Score);
             }
         }
 
@@ -190,9 +191,12 @@ namespace Draterex.Tests
         {
             using (var play = Levels())
             {
+                Stat("player_score", 1f, ValueType.Int, StatEventType.AnalyticsOnly);
                 Collect("test", true);
                 foreach (var v in new[] { 4f, 3f })
                 {
+                    Stat("game_time", v, ValueType.Float, StatEventType.Additive, true);
+                    Stat("player_score", v, ValueType.Int, StatEventType.AnalyticsOnly);
                     Stat("added", v, ValueType.Int, StatEventType.Additive);
                     Stat("counted", v, ValueType.Int, StatEventType.AddOne);
                     Stat("highest", v, ValueType.Float, StatEventType.ReplaceLower);
@@ -201,10 +205,11 @@ namespace Draterex.Tests
                 }
                 Stat("game_time", 1f, ValueType.Float, StatEventType.AnalyticsOnly);
                 Collect("test", false);
+                Stat("player_score", 1f, ValueType.Int, StatEventType.AnalyticsOnly);
                 var stats = Saved(play, "Stats.txt");
-                foreach (var saved in new[] { "\"added\": 7", "\"counted\": 2", "\"highest\": 4", "\"lowest\": 3" })
+                foreach (var saved in new[] { "\"added\": 7", "\"counted\": 2", "\"highest\": 4", "\"lowest\": 3", "\"game_time\": 7" })
                     Assert.Contains(saved, stats);
-                Assert.DoesNotContain("game_time", stats);
+                Assert.DoesNotContain("player_score", stats);
             }
         }
     }

@@ -41,7 +41,7 @@ namespace Draterex
         private Transform _flyingGirl;
         public float FlyingTime;
         private float _flyingProgress;
-        private float _flyingTime = 1f;
+        private float _flyingTime;
         public Vector3 girlPositionOffset;
         private Vector3 _girlLaunchPosition;
         public float pushForce = 100f;
@@ -460,6 +460,12 @@ namespace Draterex
 
             if ( arg1 && bump )
             {
+                // A flight still under way ends here, so its girl is not left behind.
+                if (_flyingGirl != null)
+                {
+                    PoolManager.Pools["Targets"].Despawn(_flyingGirl);
+                    _flyingTime = 0f;
+                }
                 _flyingGirl = PathologicalGames.PoolManager.Pools["Targets"].Spawn("FlyingGirl", _girlLaunchPosition, Quaternion.identity);
             }
 

@@ -197,6 +197,8 @@ namespace Draterex {
 
 			if (PRallyGameCore.Carrier != null)
 				UpdateScore();
+			else
+				_previousUpdateTime = UnityEngine.Time.timeSinceLevelLoad;
 
 			mainCamera.enabled = cameraEnabled;
 		}

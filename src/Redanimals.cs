@@ -25,7 +25,7 @@ namespace Draterex
         private float _upsideDownTimer = 0;
         public float direction = 1;
         public float stationarySpeedLimit = 1f;
-        private float _wallStuckTimer;
+        private float _wallStuckTimer = 1.5f;
         private float _wallStuckTime;
         private float _turn;
         private float _acceleration;
@@ -123,6 +123,10 @@ namespace Draterex
 
                         }
                     }
+                    else
+                    {
+                        stationaryTimer = 0;
+                    }
 
 
                     if (vp != null)
@@ -214,14 +218,13 @@ namespace Draterex
 
         private void CarJump()
         {
-            // VelocityChange ignores mass, so multiplying by mass makes the added speed grow with
-            // a heavier body.
-            _body.AddForce(transform.up * _body.mass * 10f, ForceMode.VelocityChange);
+            // VelocityChange ignores mass, so every car gets the same added speed.
+            _body.AddForce(transform.up * 10f, ForceMode.VelocityChange);
         }
 
         private void CarPushBack()
         {
-            _body.AddForce(-transform.forward * _body.mass * 20f, ForceMode.VelocityChange);
+            _body.AddForce(-transform.forward * 20f, ForceMode.VelocityChange);
         }
 
         public override void HealthChanged(float arg1)

@@ -96,6 +96,7 @@ namespace Draterex {
 
             if (this.currentOrientation != UnityEngine.Screen.orientation) {
                 this.currentOrientation = UnityEngine.Screen.orientation;
+                CheckScreenValues();
             }
 
             if (updateTargets) {
@@ -125,7 +126,10 @@ namespace Draterex {
             float finalScale = UnityEngine.Mathf.Clamp((dist - indicatorMinSizeDistance) / 50f, iconMinScale, 1);
             iconImageDictionary[iconTransform].localScale = new UnityEngine.Vector3(finalScale, finalScale, finalScale);
 
-            UnityEngine.Vector2 toPlayer = referenceCamera.WorldToViewportPoint(worldPosition) - new UnityEngine.Vector3(0.5f, 0.5f);
+            UnityEngine.Vector3 viewportPoint = referenceCamera.WorldToViewportPoint(worldPosition);
+            UnityEngine.Vector2 toPlayer = viewportPoint - new UnityEngine.Vector3(0.5f, 0.5f);
+            // Behind the camera the viewport point comes out mirrored, so it is turned back.
+            if (viewportPoint.z < 0) toPlayer *= -1;
             UnityEngine.Vector2 boundarySize = iconTransform.sizeDelta + new UnityEngine.Vector2(0, 100);
 
             UnityEngine.Vector2 normBound = new UnityEngine.Vector2(0.5f - ((boundarySize.x / 2) / screenWidth), 0.5f - ((boundarySize.y / 2) / screenHeight));

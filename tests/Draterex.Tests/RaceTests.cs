@@ -78,11 +78,16 @@ namespace Draterex.Tests
                 play.ToRace();
                 play.Run("click Race/PreRace/Start", "frames 40");
                 var car = Competitor("Player 1").Car;
+                var body = Find<Rigidbody>("Race/Vehicles/PlayerCar1");
+                // A first slow contact against a wall only starts the wall timer.
+                play.Run("collide Race/Vehicles/PlayerCar1/Front Race/Vehicles/AIDriver1 1");
+                Assert.Equal(Vector3.zero, body.velocity);
                 var directions = new System.Collections.Generic.List<float>();
                 car.DirectionProperty.Subscribe(directions.Add);
                 play.Run("frames 360");
                 Assert.Equal(new[] { -1f, 1f }, directions.Take(2));
-                Assert.NotEqual(Vector3.zero, Find<Rigidbody>("Race/Vehicles/PlayerCar1").velocity);
+                // Pushed back 20 and lifted 10 units per second, whatever the car's mass.
+                Assert.InRange(body.velocity.magnitude, 22f, 23f);
                 play.Run("axis Horizontal 0.4", "frames 10");
                 Assert.Equal(1f, car.Turn);
                 Assert.Contains("steer 1", play.Run("show Race/Vehicles/PlayerCar1"));
@@ -305,6 +310,11 @@ namespace Draterex.Tests
                 var distance = Mathf.Ceil(Vector3.Distance(Host.Find("Race/Targets/Girl1").transform.position, Host.Find("Race/Vehicles/PlayerCar1").transform.position));
                 Assert.Contains("Distance: " + distance, heart);
                 Assert.Contains("HeartTarget1 active", heart);
+                // The girl behind the camera, to its right: the icon sits at the right and bottom edges.
+                var g = Host.Find("Race/Targets/Girl1").transform.position;
+                play.Run(string.Format(System.Globalization.CultureInfo.InvariantCulture, "move Race/Vehicles/PlayerCar1 {0} {1} {2}", g.x - 20, g.y, g.z + 40), "frames 2");
+                var icon = Find<RectTransform>("Race/HUDCanvas/Indicator/HeartIcons/HeartTarget1").anchoredPosition;
+                Assert.True(icon.x > 0 && icon.y < 0, icon.ToString());
                 Assert.Contains("PowerupTarget1 active", play.Run("frames 260", "show Race/HUDCanvas/Indicator/PowerupIcons/PowerupTarget1"));
                 play.Run("trigger Race/Targets/Girl1 Race/Vehicles/PlayerCar1", "frames 1");
                 Assert.Contains("HeartTarget1 inactive", play.Run("show Race/UI/HeartTarget1"));

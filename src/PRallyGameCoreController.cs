@@ -266,6 +266,8 @@ namespace Draterex
 
             // The old carrier is handed on, so it is no longer burdened.
             rallyCore.ChangeCarrier.OnNext(new ChangeCarrierCommand() { Carrier = rallyCore.Carrier, Grabber = null });
+            // After a finished race ChangeCarrier ignores the change, so the carrier is freed here.
+            if (rallyCore.Carrier != null) rallyCore.Carrier.ExecuteSetAsCarrier(false);
             rallyCore.Carrier = null;
 
             TrackingCamera.CameraTrack.OnNext(new CameraTrackCommand(){Argument = null});

@@ -297,6 +297,10 @@ namespace Draterex.Tests
                 Assert.Same(player, Competitor("Player 1"));
                 play.Run("frames 260");
                 Assert.Single(Core.Powerups);
+
+                // A restart from the results of a finished race frees its carrier too.
+                play.Run("trigger Race/Targets/Girl1 Race/Vehicles/PlayerCar2", "frames 2", "send Race/GameCore ExecuteFinishGame", "frames 60", "click Race/Results/Restart", "frames 60");
+                Assert.False(player.Car.Burdened);
             }
         }
 

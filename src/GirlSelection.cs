@@ -29,16 +29,16 @@ namespace Draterex
         public CharacterSelection decalSelection;
         public List<Text> extraInfo = new List<Text>();
         public GameObject passedIcon;
-        private string _fil = "data?tag=";
+        private string _saveKeyPrefix = "data?tag=";
 
         private void Awake()
         {
             var decal = 0;
             // The saved decal is restored before Start subscribes, so this first selection is not
             // saved again.
-            if ( ES2.Exists(_fil + "decal"))
+            if ( ES2.Exists(_saveKeyPrefix + "decal"))
             {
-                decal = ES2.Load<int>(_fil + "decal");
+                decal = ES2.Load<int>(_saveKeyPrefix + "decal");
             }
 
             decalSelection.UpdateSelection(decal);
@@ -53,7 +53,7 @@ namespace Draterex
 
         private void OnDecalChanged(int selection)
         {
-            ES2.Save(selection, _fil + "decal");
+            ES2.Save(selection, _saveKeyPrefix + "decal");
         }
 
         protected override void OnDestroy()

@@ -40,14 +40,14 @@ namespace Draterex
         /// Prefix of every saved pass key. For level "A" the key is this prefix followed by
         /// "passed_A".
         /// </summary>
-        private string _fil = "data?tag=";
+        private string _saveKeyPrefix = "data?tag=";
 
         /// <summary>
         /// Only whether the key exists counts. The stored value is never read.
         /// </summary>
         public bool CheckIfPassed(string levelName)
         {
-            if (ES2.Exists(_fil + "passed_" + levelName))
+            if (ES2.Exists(_saveKeyPrefix + "passed_" + levelName))
                 return true;
             return false;
         }
@@ -99,7 +99,7 @@ namespace Draterex
             level.MaxScore = lvlInfo["score_limit"].AsFloat;
             level.Number = lvlInfo["number"].AsInt;
             level.Group = lvlInfo["group"];
-            level.Completed = ES2.Exists(_fil + "passed_" + name);
+            level.Completed = ES2.Exists(_saveKeyPrefix + "passed_" + name);
             // MaxScore is truncated to int; a score_limit of 12.7 gives 12.
             level.Settings = new PRallySceneSettings()
             {
@@ -135,8 +135,8 @@ namespace Draterex
         public void PassedLevel()
         {
             _currentLevel.Completed = true;
-            if (!ES2.Exists(_fil + "passed_" + _currentLevel.Name))
-                ES2.Save(true, _fil + "passed_" + _currentLevel.Name);
+            if (!ES2.Exists(_saveKeyPrefix + "passed_" + _currentLevel.Name))
+                ES2.Save(true, _saveKeyPrefix + "passed_" + _currentLevel.Name);
         }
 
         public void OpenLevel(LevelViewModel level)

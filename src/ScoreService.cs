@@ -142,7 +142,7 @@ namespace Draterex
             if (debug) print("new highscore for " + level + ": " + score);
             // The key is the "Scores" file plus the level name as a tag, which matches the tags
             // that Awake reads back.
-            ES2.Save(score,_fil+level);
+            ES2.Save(score,_saveKeyPrefix+level);
             if (useLeaderboards) {
                 UM_GameServiceManager.Instance.SubmitScore(level, score);
             }
@@ -177,6 +177,6 @@ namespace Draterex
             return score;
         }
 
-        private readonly string _fil = "Scores?tag=";
+        private readonly string _saveKeyPrefix = "Scores?tag=";
     }
 }

@@ -67,7 +67,6 @@ namespace Draterex
             if (_currentLevel == null)
                 _currentLevel = _levels[0];
 
-            var PSet = (_currentLevel.Settings as PRallySceneSettings);
             return _currentLevel;
         }
 
@@ -145,10 +144,6 @@ namespace Draterex
             _currentLevel = level;
             if (debug)
                 Debug.Log("Opening level " + level.Name + ", scene: " + level.SceneName);
-            if (level.Settings is PRallySceneSettings)
-            {
-                var levelSet = (level.Settings as PRallySceneSettings);
-            }
 
             SceneTransition trans = new SceneTransition()
             {

@@ -192,7 +192,6 @@ namespace Draterex
 
         private int LoadStatInt(string name, bool session)
         {
-            int value = 0;
             if (session)
             {
                 if (sessionInts.ContainsKey(name))

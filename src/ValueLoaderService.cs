@@ -60,7 +60,6 @@ namespace Draterex
 		{
 			List<string> paths = new List<string>();
 			int breakLocation = 0;
-			int count = 0;
 			do
 			{
 				breakLocation = name.IndexOf(":");
@@ -71,7 +70,6 @@ namespace Draterex
 				}
 				paths.Add(name.Substring(0, breakLocation));
 				name = name.Remove(0,breakLocation + 1);
-				count++;
 			} while (breakLocation != -1) ;
 						
 			JSONNode node = null;

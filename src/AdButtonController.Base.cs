@@ -74,8 +74,7 @@ namespace Draterex
 		public virtual AdButtonViewModel CreateAdButton()
 		{
 		    // A new GUID string as identifier keeps each created view model distinct.
-		    var item = Create(Guid.NewGuid().ToString()) as AdButtonViewModel;
-		    return item;
+		    return Create(Guid.NewGuid().ToString()) as AdButtonViewModel;
 		}
 		
 		/// <summary>

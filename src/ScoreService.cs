@@ -65,8 +65,7 @@ namespace Draterex
         }
 
         private bool CheckHighScore(int score, string owner) {
-            var retVal = false;
-            return retVal;
+            return false;
         }
 
         public override void ScoreEventHandler(ScoreEvent data)

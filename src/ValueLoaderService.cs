@@ -24,7 +24,7 @@ namespace Draterex
 
 		private string[] _fileText;
 
-		private List<JSONNode> valueDictionary = new List<JSONNode>();
+		private List<JSONNode> parsedFiles = new List<JSONNode>();
 		
 		public override void Setup()
 		{
@@ -42,13 +42,13 @@ namespace Draterex
 
 		private void LoadFiles()
 		{
-			// Clear Dictionary.
-			valueDictionary.Clear();
+			// Clear the parsed files.
+			parsedFiles.Clear();
 			for (int i = 0; i < _files.Length; i++)
 			{
 				// A missing asset, or one that isn't a TextAsset, makes this throw.
 				_fileText[i] = (Resources.Load("Settings/" + _files[i]) as TextAsset).text;
-				valueDictionary.Add(JSON.Parse(_fileText[i]));
+				parsedFiles.Add(JSON.Parse(_fileText[i]));
 			}
 		}
 
@@ -73,9 +73,9 @@ namespace Draterex
 			} while (breakLocation != -1) ;
 						
 			JSONNode node = null;
-			for (int i = 0; i < valueDictionary.Count; i++)
+			for (int i = 0; i < parsedFiles.Count; i++)
 			{
-				node = valueDictionary[i];
+				node = parsedFiles[i];
 				if (node != null)
 				{
 					for (int j = 0; j < paths.Count; j++)

@@ -10,7 +10,7 @@ using Invert.Core.GraphDesigner;
 namespace Draterex
 {
     /// <summary>
-    /// Carries a string argument; the file name omits the Command suffix the class has.
+    /// Carries a string argument.
     /// </summary>
     public class ChangeStringValueCommand : ViewModelCommand
     {

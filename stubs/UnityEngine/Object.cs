@@ -79,7 +79,7 @@ namespace UnityEngine
             var srcGo = original as GameObject ?? ((Component)original).gameObject;
             var map = new Dictionary<Object, Object>();
             var pending = new List<Component>();
-            var copyGo = CopyTree(srcGo, parent, map, pending);
+            CopyTree(srcGo, parent, map, pending);
             foreach (var c in pending) RemapFields(c, map);
             foreach (var c in pending) c.gameObject.Awaken(c);
             return map[original];

@@ -50,7 +50,7 @@ namespace UnityEngine
         internal static void Register(MonoBehaviour mb) { behaviours.Add(mb); }
         internal static void LevelLoaded() { LevelLoadTime = Time.time; }
 
-        internal static MethodInfo Find(Type type, string name, int args)
+        internal static MethodInfo FindMethod(Type type, string name, int args)
         {
             MethodInfo m;
             if (methods.TryGetValue((type, name, args), out m)) return m;
@@ -64,10 +64,10 @@ namespace UnityEngine
         // argument); returns whether the component has it.
         internal static bool Call(MonoBehaviour mb, string name, object arg = null)
         {
-            var m = arg == null ? Find(mb.GetType(), name, 0) : null;
+            var m = arg == null ? FindMethod(mb.GetType(), name, 0) : null;
             object[] args = null;
-            if (m == null && (m = Find(mb.GetType(), name, 1)) != null) args = new[] { arg };
-            if (m == null) m = Find(mb.GetType(), name, 0);
+            if (m == null && (m = FindMethod(mb.GetType(), name, 1)) != null) args = new[] { arg };
+            if (m == null) m = FindMethod(mb.GetType(), name, 0);
             return m != null && Invoke(mb, m, args);
         }
 
@@ -193,7 +193,7 @@ namespace UnityEngine
         {
             foreach (var mb in go.GetComponents<MonoBehaviour>())
             {
-                var m = Find(mb.GetType(), method, args.Length);
+                var m = FindMethod(mb.GetType(), method, args.Length);
                 if (m != null) return Invoke(mb, m, m.GetParameters().Select((p, i) => Parse(args[i], p.ParameterType)).ToArray());
             }
             return false;

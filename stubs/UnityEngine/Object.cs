@@ -399,7 +399,7 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(string methodName)
         {
-            var m = Host.Find(GetType(), methodName, 0);
+            var m = Host.FindMethod(GetType(), methodName, 0);
             return StartCoroutine((IEnumerator)m.Invoke(this, null));
         }
         public Coroutine StartCoroutine(IEnumerator routine)

@@ -81,8 +81,8 @@ namespace Example
                 Make(side, canvas.transform, typeof(EventTrigger), typeof(InputButtonView)).GetComponent<InputButtonView>().Identifier = side;
         }
 
-        // The race's menus: the HUD, the pause menu (back to the menu scene, restart) and the
-        // results, restored from the HUD.
+        // The race's menus: the pre-race menu, the HUD, the pause menu (back to the menu scene,
+        // restart) and the results, restored from the pre-race menu.
         static void RaceMenus(GameObject race, PRallyGameCoreView core)
         {
             Make("MenuManager", race.transform, typeof(MenuManagerView));

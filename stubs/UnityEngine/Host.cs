@@ -23,8 +23,8 @@ namespace UnityEngine
         static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
         static readonly List<Func<bool>> updateTicks = new List<Func<bool>>(), fixedTicks = new List<Func<bool>>();
 
-        // Hooks for frame-driven code outside MonoBehaviours (UniRx's sources): called after each
-        // Update, or each fixed step, until they return false.
+        // Hooks for frame-driven code outside MonoBehaviours (UniRx's sources, LeanTween's tweens):
+        // called after each Update, or each fixed step, until they return false.
         public static void EveryUpdate(Func<bool> tick) { updateTicks.Add(tick); }
         public static void EveryFixedUpdate(Func<bool> tick) { fixedTicks.Add(tick); }
         static void Tick(List<Func<bool>> ticks) { foreach (var t in ticks.ToList()) if (!t()) ticks.Remove(t); }

@@ -7,7 +7,8 @@ using Draterex;
 
 namespace Example
 {
-    // The menus of the menu scene and of the race, with the inspector values their views read.
+    // The menus of the menu scene, and the menu parts the race's menus are built from too, with
+    // the inspector values their views read.
     public static partial class Scenes
     {
         // The menu scene: a stack of sub-menus (Main slides its sides in at once, Settings fades,

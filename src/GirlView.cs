@@ -44,7 +44,7 @@ namespace Draterex
 
                     if( comps[i] is CompetitorView)
                     {
-                        comp = ((comps[i]) as CompetitorView).Competitor;
+                        comp = comps[i].Competitor;
                         break;
                     }
                 }

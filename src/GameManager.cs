@@ -100,11 +100,11 @@ namespace Draterex
 		{
 			// Popups come from the "UI" pool and are parented under UIDynamic so they render in
 			// that canvas.
-			Transform test = PathologicalGames.PoolManager.Pools["UI"].Spawn( PrefabManager.Instance.UIDynamicTextPrefab, spawnPosition, Quaternion.identity, UIDynamic );
-			test.GetComponentInChildren<Text>().text = points.ToString();
-			test.GetComponentInChildren<Text>().fontSize = fontSize;
-			test.GetComponentInChildren<Text>().color = textColor;
-			test.SendMessage( "DamageAnimation" );
+			Transform popup = PathologicalGames.PoolManager.Pools["UI"].Spawn( PrefabManager.Instance.UIDynamicTextPrefab, spawnPosition, Quaternion.identity, UIDynamic );
+			popup.GetComponentInChildren<Text>().text = points.ToString();
+			popup.GetComponentInChildren<Text>().fontSize = fontSize;
+			popup.GetComponentInChildren<Text>().color = textColor;
+			popup.SendMessage( "DamageAnimation" );
 		}
 
 		public float GetMaximumScoreTime()

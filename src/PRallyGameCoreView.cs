@@ -69,20 +69,19 @@ namespace Draterex {
                 var spawnPoints = new System.Collections.Generic.List<UnityEngine.Vector3>();
                 spawnPoints.AddRange(PRallyGameCore.SpawnPoints);
 
-                var playerSpawnPos = spawnPoints[UnityEngine.Random.Range(0, spawnPoints.Count)];
-                var playerSpawn = playerSpawnPos; 
-                spawnPoints.Remove(playerSpawn);
+                var spawnPosition = spawnPoints[UnityEngine.Random.Range(0, spawnPoints.Count)];
+                spawnPoints.Remove(spawnPosition);
 
                 PathologicalGames.PoolManager.Pools["Targets"].DespawnAll();
-                var girl = PathologicalGames.PoolManager.Pools["Targets"].Spawn("Girl", playerSpawnPos, UnityEngine.Quaternion.identity);
+                var girl = PathologicalGames.PoolManager.Pools["Targets"].Spawn("Girl", spawnPosition, UnityEngine.Quaternion.identity);
                 uFrame.MVVM.ViewExtensions.GetView<GirlView>(girl).ViewModelObject = PRallyGameCore.Girl;
 
                 for (int i = 0; i < PRallyGameCore.Competitors.Count; i++) {
 
                     var competitor = PRallyGameCore.Competitors[i];
 
-                    playerSpawnPos = spawnPoints[UnityEngine.Random.Range(0, spawnPoints.Count)];
-                    var vehicle = PathologicalGames.PoolManager.Pools["Vehicles"].Spawn(competitor.Car.PrefabName, playerSpawnPos, UnityEngine.Quaternion.LookRotation(mapCenter.position - playerSpawnPos));
+                    spawnPosition = spawnPoints[UnityEngine.Random.Range(0, spawnPoints.Count)];
+                    var vehicle = PathologicalGames.PoolManager.Pools["Vehicles"].Spawn(competitor.Car.PrefabName, spawnPosition, UnityEngine.Quaternion.LookRotation(mapCenter.position - spawnPosition));
                     vehicle.gameObject.SetActive(true);
 
                     uFrame.MVVM.ViewBase [] components = vehicle.GetComponents<uFrame.MVVM.ViewBase>();
@@ -96,7 +95,7 @@ namespace Draterex {
                         }
                     }
                     
-                    spawnPoints.Remove(playerSpawnPos);
+                    spawnPoints.Remove(spawnPosition);
                 }
 
                 for (int i = 0; i < scoreSliders.Count; i++) {

@@ -95,8 +95,7 @@ namespace Draterex
 
         private CompetitorViewModel CreateCompetitor()
         {
-            CompetitorViewModel competitor = this.CreateViewModel<CompetitorViewModel>();
-            return competitor;
+            return this.CreateViewModel<CompetitorViewModel>();
         }
 
         public override void SetupGame(GameCoreViewModel viewModel)

@@ -144,8 +144,7 @@ using ParticlePlayground;
             if (sourceType[index] == "transform")
             {
                 particleGenerator[index].Emit(true);
-                WaitForSeconds wait = new WaitForSeconds(duration);
-                yield return wait;
+                yield return new WaitForSeconds(duration);
                 particleGenerator[index].emit = false;
             }
             else

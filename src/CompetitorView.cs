@@ -165,7 +165,6 @@ namespace Draterex
                 if (_chasing)
                 {
                     targetPosition = _target.Position;
-                    Vector3 targetRotation = Vector3.zero;
 
                     // Leads the target by one physics step of its velocity.
                     targetPosition += _target.Velocity*Time.fixedDeltaTime;

@@ -134,8 +134,8 @@ namespace Draterex {
 
             UnityEngine.Vector2 normBound = new UnityEngine.Vector2(0.5f - ((boundarySize.x / 2) / screenWidth), 0.5f - ((boundarySize.y / 2) / screenHeight));
 
-            UnityEngine.Vector2 temp = new UnityEngine.Vector2(UnityEngine.Mathf.Clamp(toPlayer.x, -normBound.x, normBound.x), UnityEngine.Mathf.Clamp(toPlayer.y, -normBound.y, normBound.y));
-            UnityEngine.Vector2 endPoint = new UnityEngine.Vector2(temp.x * screenWidth, temp.y * screenHeight);
+            UnityEngine.Vector2 clamped = new UnityEngine.Vector2(UnityEngine.Mathf.Clamp(toPlayer.x, -normBound.x, normBound.x), UnityEngine.Mathf.Clamp(toPlayer.y, -normBound.y, normBound.y));
+            UnityEngine.Vector2 endPoint = new UnityEngine.Vector2(clamped.x * screenWidth, clamped.y * screenHeight);
 
             iconTransform.anchoredPosition = endPoint;
         }

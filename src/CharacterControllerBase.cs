@@ -38,7 +38,7 @@ namespace Draterex
         {
             // Commands with no properties carry no payload; the message type itself is the whole
             // signal.
-            get { return ((System.Collections.IEnumerable)CharacterViewModelManager).OfType<CharacterViewModel>(); }
+            get { return CharacterViewModelManager.OfType<CharacterViewModel>(); }
         }
 
         public override void Setup()
